@@ -1,0 +1,1056 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Interop;
+
+internal partial class Module1
+{
+    // 功能: 设置播放按钮使能状态
+    // 参数:CMainToolbar实例指针,使能1:使能,0:禁用
+    internal static unsafe void qa(Playback.CMainToolbarWPF* e, int nEnabled)
+    {
+        // The main toolbar is found through h; a null handle makes the call do nothing.
+        HWND__* hWnd = (HWND__*)e->h;
+        if (hWnd == null)
+        {
+            return;
+        }
+
+        // FromHwnd returns null when no HwndSource is attached to the handle, and the next test
+        // catches that. A source of another HwndSource type makes this cast throw instead.
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hWnd);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.MainToolbar mainToolbar = (WPFComponent.Playback.MainToolbar)dorderixHwndSource.RootVisual;
+        bool flag = false;
+        // Only exactly 1 enables. Both 0 and every other value disable, unlike the nullable
+        // check-state mapping used for check boxes.
+        if (nEnabled == 1)
+        {
+            flag = true;
+        }
+    
+        mainToolbar.SetPlayEnabled(flag);
+    }
+
+    /// <summary>
+    /// Converts a NUL-terminated narrow string in the system ANSI code page to a managed string.
+    /// </summary>
+    internal static unsafe string qb(sbyte* szText, int iLen)
+    {
+        string result = string.Empty;
+        // With a source length of -1 and no output buffer, the call returns the needed size in
+        // chars, counting the terminator. For "abc" it returns 4; a failed call returns 0. Code
+        // page 0 is the system ANSI code page.
+        int num = MultiByteToWideChar(0u, 0u, szText, -1, null, 0);
+        // This is one char more than the conversion fills, leaving room for an extra terminator at
+        // index num. For "abc" that is 5 chars, or 10 bytes.
+        int num2 = num + 1;
+        int cb;
+        // If num + 1 has wrapped negative, cb becomes -1. As a uint that is the largest possible
+        // size, so the request can never come out as a small wrapped byte count.
+        if ((uint)num2 <= 2147483647u)
+        {
+            cb = num2 * 2;
+        }
+        else
+        {
+            cb = -1;
+        }
+        char* ptr2 = (char*)@new((uint)cb);
+        if (ptr2 != null)
+        {
+            // This is written before the conversion so the scan below always finds a terminator.
+            // If the first call returned 0, the buffer is one char with index 0 set to NUL, and
+            // the result is an empty string.
+            ptr2[num] = '\0';
+            // The output limit is num chars, so the conversion never touches index num.
+            MultiByteToWideChar(0u, 0u, szText, -1, ptr2, num);
+            char* ptr = ptr2;
+            // This counts chars up to the first NUL. The length passed on excludes the terminator,
+            // so it is 3 for "abc".
+            if (*ptr2 != 0)
+            {
+                do
+                {
+                    ptr++;
+                }
+                while (*ptr != 0);
+            }
+
+            result = jv(ptr2, (int)(ptr - ptr2));
+            // The buffer is freed as soon as jv returns, so the string kept in result must not
+            // refer to it.
+            delete(ptr2);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Copies hProc and hOwner from source into e and returns e, in the manner of a copy
+    /// assignment. No other field of e is touched.
+    /// </summary>
+    internal static unsafe Playback.CPlayTipWndWPF* qd(Playback.CPlayTipWndWPF* e, Playback.CPlayTipWndWPF* source)
+    {
+        e->hProc = source->hProc;
+        e->hOwner = source->hOwner;
+        return e;
+    }
+
+    internal static unsafe void qh(Playback.CPlayTipWndWPF* e, char* wszText)
+    {
+        // The tip window's WPF content is found through hOwner, not h. A null hOwner makes the
+        // call do nothing.
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        string text = string.Empty;
+        // A null pointer is passed on as an empty string rather than being read.
+        if (wszText != null)
+        {
+            char* ptr2 = wszText;
+            if (*wszText != 0)
+            {
+                do
+                {
+                    ptr2++;
+                }
+                while (*ptr2 != 0);
+            }
+
+            text = jv(wszText, (int)(ptr2 - wszText));
+        }
+    
+        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).SetText(text);
+    }
+
+    internal static unsafe void qi(Playback.CPlayTipWndWPF* e, sbyte* szText)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        string text = string.Empty;
+        // A null pointer leaves the text empty and never reaches qb.
+        if (szText != null)
+        {
+            sbyte* ptr = szText;
+            if (*szText != 0)
+            {
+                do
+                {
+                    ptr++;
+                }
+                while (*ptr != 0);
+            }
+
+            int value = (int)(ptr - szText);
+            text = qb(szText, value);
+        }
+
+        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).SetText(text);
+    }
+
+    internal static unsafe void qj(Playback.CPlayTipWndWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        System.Windows.Visibility visibility = System.Windows.Visibility.Visible;
+        System.Windows.Visibility visibility2;
+        if (bShow)
+        {
+            visibility2 = visibility;
+        }
+        else
+        {
+            // Collapsed rather than Hidden, so the replay button gives up its layout space.
+            visibility2 = System.Windows.Visibility.Collapsed;
+        }
+    
+        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).ShowReplayButton(visibility2);
+    }
+
+    internal static unsafe void qk(Playback.CPlayTipWndWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        System.Windows.Visibility visibility = System.Windows.Visibility.Visible;
+        System.Windows.Visibility visibility2;
+        if (bShow)
+        {
+            visibility2 = visibility;
+        }
+        else
+        {
+            // Collapsed rather than Hidden, so the close button gives up its layout space.
+            visibility2 = System.Windows.Visibility.Collapsed;
+        }
+    
+        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).ShowCloseButton(visibility2);
+    }
+
+    /// <summary>
+    /// hWnd is passed through unchanged; a null handle becomes IntPtr.Zero.
+    /// </summary>
+    internal static unsafe void ql(Playback.CPlayTipWndWPF* e, HWND__* hWnd)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+    
+        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).SetMessageReceiver((IntPtr)(void*)hWnd);
+    }
+
+    /// <summary>
+    /// Copies h and hOwner and returns e so calls can be chained like an assignment.
+    /// </summary>
+    internal static unsafe Playback.CSingleToolbarWPF* qn(Playback.CSingleToolbarWPF* e, Playback.CSingleToolbarWPF* source)
+    {
+        e->h = source->h;
+        e->hOwner = source->hOwner;
+        return e;
+    }
+
+    internal static unsafe void qr(Playback.CSingleToolbarWPF* e, HWND__* hWnd)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        // Toolbars are looked up through h and must be hosted in a CWrapToolbarSource; any other
+        // source type makes the cast throw.
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).SetMessageReceiver((IntPtr)(void*)hWnd);
+    }
+
+    internal static unsafe void qs(Playback.CSingleToolbarWPF* e, int nChecked)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+    }
+
+    internal static unsafe void qt(Playback.CSingleToolbarWPF* e, int nEnabled)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+    }
+
+    internal static unsafe void qu(Playback.CSingleToolbarWPF* e, Playback.PBTB_PLAY_STATE* tbState)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        WPFComponent.Playback.SingleToolbar fullScreenToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+    }
+
+    internal static unsafe void qv(Playback.CSingleToolbarWPF* e, int ID, char* wszGraphic, char* wszTooltip)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        // Each null graphic or tooltip pointer becomes an empty string on its own, and the button
+        // is still added.
+        string text = string.Empty;
+        if (wszGraphic != null)
+        {
+            char* ptr2 = wszGraphic;
+            if (*wszGraphic != 0)
+            {
+                do
+                {
+                    ptr2++;
+                }
+                while (*ptr2 != 0);
+            }
+
+            text = jv(wszGraphic, (int)(ptr2 - wszGraphic));
+        }
+    
+        string text2 = string.Empty;
+        if (wszTooltip != null)
+        {
+            char* ptr2 = wszTooltip;
+            if (*wszTooltip != 0)
+            {
+                do
+                {
+                    ptr2++;
+                }
+                while (*ptr2 != 0);
+            }
+
+            text2 = jv(wszTooltip, (int)(ptr2 - wszTooltip));
+        }
+    
+        ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).AddButtonOneGraphic(ID, text, text2);
+    }
+
+    internal static unsafe void qw(Playback.CSingleToolbarWPF* e, double dWidth)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).ArrangeButton(dWidth);
+    }
+
+    internal static unsafe void qx(Playback.CSingleToolbarWPF* e, int ID, char* wszToolTip)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.SingleToolbar volumeToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        string text = string.Empty;
+        if (wszToolTip != null)
+        {
+            char* ptr2 = wszToolTip;
+            if (*wszToolTip != 0)
+            {
+                do
+                {
+                    ptr2++;
+                }
+                while (*ptr2 != 0);
+            }
+
+            text = jv(wszToolTip, (int)(ptr2 - wszToolTip));
+        }
+
+        volumeToolbar.AddVolumeCheckBox(ID, text);
+    }
+
+    /// <summary>
+    /// This overload also passes the range and starting value unchanged. No check that Minimum ≤
+    /// Value ≤ Maximum is made here.
+    /// </summary>
+    internal static unsafe void qx(Playback.CSingleToolbarWPF* e, int ID, char* wszToolTip, double Maximum, double Minimum, double Value)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.SingleToolbar volumeToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        string text = string.Empty;
+        if (wszToolTip != null)
+        {
+            char* ptr2 = wszToolTip;
+            if (*wszToolTip != 0)
+            {
+                do
+                {
+                    ptr2++;
+                }
+                while (*ptr2 != 0);
+            }
+
+            text = jv(wszToolTip, (int)(ptr2 - wszToolTip));
+        }
+
+        volumeToolbar.AddVolumeCheckBox(ID, text, Maximum, Minimum, Value);
+    }
+
+    internal static unsafe void qy(Playback.CSingleToolbarWPF* e, int ID, char* wszCheckedGraphic, char* wszUncheckedGraphic, char* wszCheckedTooltip, char* wszUncheckedTooltip, int nChecked)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.SingleToolbar cUVolumeToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        string text = string.Empty;
+        // Each of the four strings falls back to empty independently when its pointer is null.
+        if (wszCheckedGraphic != null)
+        {
+            char* ptr2 = wszCheckedGraphic;
+            if (*wszCheckedGraphic != 0)
+            {
+                do
+                {
+                    ptr2++;
+                }
+                while (*ptr2 != 0);
+            }
+
+            text = jv(wszCheckedGraphic, (int)(ptr2 - wszCheckedGraphic));
+        }
+    
+        string text2 = string.Empty;
+        if (wszUncheckedGraphic != null)
+        {
+            char* ptr2 = wszUncheckedGraphic;
+            if (*wszUncheckedGraphic != 0)
+            {
+                do
+                {
+                    ptr2++;
+                }
+                while (*ptr2 != 0);
+            }
+
+            text2 = jv(wszUncheckedGraphic, (int)(ptr2 - wszUncheckedGraphic));
+        }
+    
+        string text3 = string.Empty;
+        if (wszCheckedTooltip != null)
+        {
+            char* ptr2 = wszCheckedTooltip;
+            if (*wszCheckedTooltip != 0)
+            {
+                do
+                {
+                    ptr2++;
+                }
+                while (*ptr2 != 0);
+            }
+
+            text3 = jv(wszCheckedTooltip, (int)(ptr2 - wszCheckedTooltip));
+        }
+    
+        string text4 = string.Empty;
+        if (wszUncheckedTooltip != null)
+        {
+            char* ptr2 = wszUncheckedTooltip;
+            if (*wszUncheckedTooltip != 0)
+            {
+                do
+                {
+                    ptr2++;
+                }
+                while (*ptr2 != 0);
+            }
+
+            text4 = jv(wszUncheckedTooltip, (int)(ptr2 - wszUncheckedTooltip));
+        }
+    
+        // nChecked 1 gives true and 0 gives false. Any other value passes null, a third state
+        // distinct from both.
+        bool? flag = null;
+        if (nChecked == 1)
+        {
+            flag = true;
+        }
+        else if (nChecked == 0)
+        {
+            flag = false;
+        }
+    
+        cUVolumeToolbar.AddCheckBoxTwoGraphic(ID, text, text2, text3, text4, flag);
+    }
+
+    internal static unsafe void qz(Playback.CSingleToolbarWPF* e, void* pData)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        // Only the pointer value is stored and the memory it points to is not copied, so it must
+        // stay valid for as long as CustomData may be read.
+        cWrapToolbarSource.CustomData = (IntPtr)pData;
+    }
+
+    internal static unsafe void rc(Playback.CSingleToolbarWPF* e)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).ShowControl();
+        // 1 is SW_SHOWNORMAL. The WPF content is shown before the window becomes visible.
+        ShowWindow(h, 1);
+    }
+
+    /// <summary>
+    /// Hides the toolbar's WPF content, then its native window.
+    /// </summary>
+    internal static unsafe void rd(Playback.CSingleToolbarWPF* e)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        // Unlike the other members, a missing source does not end the method here.
+        if (cWrapToolbarSource != null)
+        {
+            ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).HideControl();
+        }
+    
+        // This runs even when no WPF source is found for h, so the native window is hidden
+        // whenever the handle is non-null.
+        ShowWindow(h, 0);
+    }
+
+    internal static unsafe void re(Playback.CSingleToolbarWPF* e, int ID, int nChecked)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        // This uses the same mapping as qy: 1 is true, 0 is false, and anything else is null.
+        bool? flag = null;
+        if (nChecked == 1)
+        {
+            flag = true;
+        }
+        else if (nChecked == 0)
+        {
+            flag = false;
+        }
+    
+        singleToolbar.SetCheckBoxValue(ID, flag);
+    }
+
+    internal static unsafe void rf(Playback.CSingleToolbarWPF* e, int ID, int nChecked)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        WPFComponent.Playback.SingleToolbar volumeToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        // This uses the same mapping as qy: 1 is true, 0 is false, and anything else is null.
+        bool? flag = null;
+        if (nChecked == 1)
+        {
+            flag = true;
+        }
+        else if (nChecked == 0)
+        {
+            flag = false;
+        }
+    
+        volumeToolbar.SetVolumeCheckBoxValue(ID, flag);
+    }
+
+    /// <summary>
+    /// nVolume is widened to double, and every int converts exactly, so 75 arrives as 75.0.
+    /// </summary>
+    internal static unsafe void rg(Playback.CSingleToolbarWPF* e, int ID, int nVolume)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).SetVolume(ID, (double)nVolume);
+    }
+
+    internal static unsafe void rh(Playback.CSingleToolbarWPF* e, int ID, [MarshalAs(UnmanagedType.U1)] bool isEnabled)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        Playback.CWrapToolbarSource cWrapToolbarSource = (Playback.CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)h);
+        if (cWrapToolbarSource is null)
+        {
+            return;
+        }
+    
+        ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).EnabledObject(ID, isEnabled);
+    }
+
+    /// <summary>
+    /// Copies h and hOwner and returns e so calls can be chained like an assignment.
+    /// </summary>
+    internal static unsafe Playback.CSplitBarWPF* rj(Playback.CSplitBarWPF* e, Playback.CSplitBarWPF* source)
+    {
+        e->h = source->h;
+        e->hOwner = source->hOwner;
+        return e;
+    }
+
+    internal static unsafe void rn(Playback.CSplitBarWPF* e, HWND__* hWnd)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+    
+        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).SetMessageReceiver((IntPtr)(void*)hWnd);
+    }
+
+    /// <summary>
+    /// Copies h, hOwner and hOwnerWnd; any other fields keep their values.
+    /// </summary>
+    internal static unsafe Playback.CTitleBarWPF* rp(Playback.CTitleBarWPF* e, Playback.CTitleBarWPF* source)
+    {
+        e->h = source->h;
+        e->hOwner = source->hOwner;
+        e->hOwnerWnd = source->hOwnerWnd;
+        return e;
+    }
+
+    internal static unsafe void rt(Playback.CTitleBarWPF* e, char* wszText)
+    {
+        HWND__* h = (HWND__*)e->h;
+        if (h == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)h);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        string text = string.Empty;
+        if (wszText != null)
+        {
+            char* ptr2 = wszText;
+            if (*wszText != 0)
+            {
+                do
+                {
+                    ptr2++;
+                }
+                while (*ptr2 != 0);
+            }
+
+            text = jv(wszText, (int)(ptr2 - wszText));
+        }
+    
+        ((WPFComponent.Playback.TitleBar)dorderixHwndSource.RootVisual).SetText(text);
+    }
+
+    /// <summary>
+    /// Does the same conversion as qb, but hands the wide buffer straight to rt and frees it once
+    /// rt returns, so rt must not keep the pointer.
+    /// </summary>
+    internal static unsafe void ru(Playback.CTitleBarWPF* e, sbyte* szText)
+    {
+        int num = MultiByteToWideChar(0u, 0u, szText, -1, null, 0);
+        int num2 = num + 1;
+        int cb;
+        // A wrapped negative size becomes -1, the largest uint request, rather than a small byte
+        // count.
+        if ((uint)num2 <= 2147483647u)
+        {
+            cb = num2 * 2;
+        }
+        else
+        {
+            cb = -1;
+        }
+    
+        char* ptr3 = (char*)@new((uint)cb);
+        if (ptr3 != null)
+        {
+            // This is set before the conversion so rt always receives a terminated string. When
+            // the first call returned 0, the text set is empty.
+            ptr3[num] = '\0';
+            MultiByteToWideChar(0u, 0u, szText, -1, ptr3, num);
+            rt(e, ptr3);
+            delete(ptr3);
+        }
+    }
+
+    /// <summary>
+    /// Copies h and hOwner and returns e so calls can be chained like an assignment.
+    /// </summary>
+    internal static unsafe CWindowStatusBarWPF* rw(CWindowStatusBarWPF* e, CWindowStatusBarWPF* source)
+    {
+        e->h = source->h;
+        e->hOwner = source->hOwner;
+        return e;
+    }
+
+    internal static unsafe void sa(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.WindowStatusBar windowStatusBar = ((WPFComponent.Playback.WindowStatusBar)dorderixHwndSource.RootVisual);
+        // This also catches a null RootVisual, since casting null yields null.
+        if (windowStatusBar is null)
+        {
+            return;
+        }
+    
+        windowStatusBar.ShowCloseBtn(bShow);
+    }
+
+    internal static unsafe void sb(CWindowStatusBarWPF* e, sbyte* szText)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.WindowStatusBar windowStatusBar = ((WPFComponent.Playback.WindowStatusBar)dorderixHwndSource.RootVisual);
+        if (windowStatusBar is null)
+        {
+            return;
+        }
+    
+        // The sbyte* constructor decodes with the system default ANSI code page and turns a null
+        // pointer into an empty string, so szText needs no null check here.
+        string recText = new string(szText);
+        windowStatusBar.SetRecText(recText);
+    }
+
+    internal static unsafe void sc(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.WindowStatusBar windowStatusBar = ((WPFComponent.Playback.WindowStatusBar)dorderixHwndSource.RootVisual);
+        if (windowStatusBar is null)
+        {
+            return;
+        }
+    
+        windowStatusBar.SetRecLabelVisibility(bShow);
+    }
+
+    internal static unsafe void se(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.WindowStatusBar windowStatusBar = ((WPFComponent.Playback.WindowStatusBar)dorderixHwndSource.RootVisual);
+        if (windowStatusBar is null)
+        {
+            return;
+        }
+    
+        windowStatusBar.SetSoundVisibility(bShow);
+    }
+
+    internal static unsafe void sg(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.WindowStatusBar windowStatusBar = ((WPFComponent.Playback.WindowStatusBar)dorderixHwndSource.RootVisual);
+        if (windowStatusBar is null)
+        {
+            return;
+        }
+    
+        windowStatusBar.SetAlarmVisible(bShow);
+    }
+
+    internal static unsafe void si(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.WindowStatusBar windowStatusBar = ((WPFComponent.Playback.WindowStatusBar)dorderixHwndSource.RootVisual);
+        if (windowStatusBar is null)
+        {
+            return;
+        }
+    
+        windowStatusBar.SetImportantVisibility(bShow);
+    }
+
+    internal static unsafe void sk(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.WindowStatusBar windowStatusBar = ((WPFComponent.Playback.WindowStatusBar)dorderixHwndSource.RootVisual);
+        if (windowStatusBar is null)
+        {
+            return;
+        }
+    
+        windowStatusBar.SetRecCutVisibility(bShow);
+    }
+
+    internal static unsafe void sm(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.WindowStatusBar windowStatusBar = ((WPFComponent.Playback.WindowStatusBar)dorderixHwndSource.RootVisual);
+        if (windowStatusBar is null)
+        {
+            return;
+        }
+    
+        windowStatusBar.SetRecButtonVisibility(bShow);
+    }
+
+    internal static unsafe void so(CWindowStatusBarWPF* e, HWND__* hWnd)
+    {
+        HWND__* hOwner = (HWND__*)e->hOwner;
+        if (hOwner == null)
+        {
+            return;
+        }
+
+        WPFComponent.Common.DorderixHwndSource dorderixHwndSource = (WPFComponent.Common.DorderixHwndSource)HwndSource.FromHwnd((IntPtr)hOwner);
+        if (dorderixHwndSource is null)
+        {
+            return;
+        }
+
+        WPFComponent.Playback.WindowStatusBar windowStatusBar = ((WPFComponent.Playback.WindowStatusBar)dorderixHwndSource.RootVisual);
+        if (windowStatusBar is null)
+        {
+            return;
+        }
+    
+        windowStatusBar.SetMessageReceiver((IntPtr)(void*)hWnd);
+    }
+
+    /// <summary>
+    /// Only h is copied.
+    /// </summary>
+    internal static unsafe Playback.CWrapToolbarWPF* sq(Playback.CWrapToolbarWPF* e, Playback.CWrapToolbarWPF* source)
+    {
+        e->h = source->h;
+        return e;
+    }
+}
