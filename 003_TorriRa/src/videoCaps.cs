@@ -427,8 +427,8 @@ namespace TorriRa
                     _playbackInfoDic[ZPMG_BackWnd[i]].IsSelected = true;
 
                 // Playback windows are numbered from 11. With three playback windows the indices
-                // are 11, 12 and 13. ChangeView treats any index above 9 as playback, so this
-                // split only holds while there are at most nine preview windows.
+                // are 11, 12 and 13. ChangeView treats any index above 10 as playback, so this
+                // split only holds while there are at most ten preview windows.
                 _playbackInfoDic[ZPMG_BackWnd[i]].WndIndex = 11 + i;
             }
         }
@@ -458,7 +458,7 @@ namespace TorriRa
                 Success ? 0 : InterfaceDef.ISMS_GetLastError());
 
             iStartTime = Environment.TickCount;
-            InterfaceDef.ISMS_StartListenResourceStatus(_OnStatus, new IntPtr(0));
+            iRes = InterfaceDef.ISMS_StartListenResourceStatus(_OnStatus, new IntPtr(0));
             iWasteTime = Environment.TickCount - iStartTime;
             Success = (0 == iRes);
             InsertOperLogInfo("ISMS_StartListenResourceStatus",
@@ -552,7 +552,7 @@ namespace TorriRa
                         (StructDataDef.stCtrlUnit) Marshal.PtrToStructure(head, typeof (StructDataDef.stCtrlUnit));
                     // Keyed by uuid, so a record seen on two pages keeps the later copy.
                     _ctrlUnitDic[item.szCtrlUnitUuid] = item;
-                    head = new IntPtr(head.ToInt32() + iStructSize);
+                    head = IntPtr.Add(head, iStructSize);
                 }
 
 
@@ -635,7 +635,7 @@ namespace TorriRa
                     StructDataDef.stRegion item =
                         (StructDataDef.stRegion) Marshal.PtrToStructure(head, typeof (StructDataDef.stRegion));
                     _regionDic[item.szRegionUuid] = item;
-                    head = new IntPtr(head.ToInt32() + iStructSize);
+                    head = IntPtr.Add(head, iStructSize);
                 }
 
 
@@ -720,7 +720,7 @@ namespace TorriRa
                     StructDataDef.stDevice item =
                         (StructDataDef.stDevice) Marshal.PtrToStructure(head, typeof (StructDataDef.stDevice));
                     _deviceDic[item.szDeviceUuid] = item;
-                    head = new IntPtr(head.ToInt32() + iStructSize);
+                    head = IntPtr.Add(head, iStructSize);
                 }
 
 
@@ -805,7 +805,7 @@ namespace TorriRa
                     StructDataDef.stCamera item =
                         (StructDataDef.stCamera) Marshal.PtrToStructure(head, typeof (StructDataDef.stCamera));
                     _cameraDic[item.szCameraUuid] = item;
-                    head = new IntPtr(head.ToInt32() + iStructSize);
+                    head = IntPtr.Add(head, iStructSize);
                 }
 
 
@@ -1784,7 +1784,7 @@ namespace TorriRa
                 threadParam.lParam1 = _playbackInfoDic[currentWnd].WndIndex;
             
             //Playback region
-            if (threadParam.lParam1 > 9)
+            if (threadParam.lParam1 > 10)
             {
                 threadParam.playType = EnumDef.enPlayType.PLAY_TYPE_PLAYBACK;
                 _pLastPreviewWndHandle = _pSeledPlaybackWndHandle;
@@ -2035,7 +2035,7 @@ namespace TorriRa
                         // The previous playback must stop before a new one starts in the same
                         // window. If stopping fails, the window is left as it was.
                         bool cs = (btn_PlayCtrl(_disPlayInfo.PlayHandle, EnumDef.enPlayCtrlType.PlayCtrl_Stop, 0,
-                                                IntPtr.Zero));
+                                                threadParam.pSeledWndHandle));
                         if (!cs)
                         {
                             return;
