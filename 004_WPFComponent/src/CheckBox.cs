@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using WPFComponent.Common;
 using System.ComponentModel;
-using WPFComponent.Core;
 
 namespace WPFComponent
 {

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using WPFComponent.Common;
 using System.ComponentModel;
-using WPFComponent.Core;
 
 namespace WPFComponent
 {

@@ -8,7 +8,7 @@ namespace WPFComponent
     /// <summary>
     /// PicButton.xaml 的交互逻辑
     /// </summary>
-    public partial class PicButton : Button, IID
+    public partial class PicButton : System.Windows.Controls.Button, IID
     {
         /// <summary>
         /// Backing field for ID, starting at 0.

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using WPFComponent.Common;
+using LogHelper = WPFComponent.Common.LogHelper;
 using WPFComponent.Model;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;

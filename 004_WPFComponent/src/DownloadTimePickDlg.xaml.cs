@@ -8,6 +8,7 @@ using System.Windows.Media;
 using System.Windows.Interop;
 using WPFComponent.Model;
 using WPFComponent.Common;
+using LogHelper = WPFComponent.Common.LogHelper;
 
 namespace WPFComponent
 {

@@ -501,7 +501,7 @@ namespace WPFComponent
         /// </summary>
         private void tbYear_LostFocus(object sender, RoutedEventArgs e)
         {
-            TextBox txtYear = sender as TextBox;
+            System.Windows.Controls.TextBox txtYear = sender as System.Windows.Controls.TextBox;
             if (!string.IsNullOrEmpty(txtYear.Text))
             {
                 // The text holds at most four digits, so the conversion cannot overflow. Because
@@ -529,7 +529,7 @@ namespace WPFComponent
         /// </summary>
         private void tbMonth_LostFocus(object sender, RoutedEventArgs e)
         {
-            TextBox txtMonth = sender as TextBox;
+            System.Windows.Controls.TextBox txtMonth = sender as System.Windows.Controls.TextBox;
             if (!string.IsNullOrEmpty(txtMonth.Text))
             {
                 int year = Convert.ToInt32(Year);
@@ -554,7 +554,7 @@ namespace WPFComponent
         /// </summary>
         private void tbDay_LostFocus(object sender, RoutedEventArgs e)
         {
-            TextBox txtDay = sender as TextBox;
+            System.Windows.Controls.TextBox txtDay = sender as System.Windows.Controls.TextBox;
             // The limit is computed before the empty check, but it is used only when the box has
             // text.
             int year = Convert.ToInt32(Year);
@@ -577,7 +577,7 @@ namespace WPFComponent
         /// </summary>
         private void tbHours_LostFocus(object sender, RoutedEventArgs e)
         {
-            TextBox txtHour = sender as TextBox;
+            System.Windows.Controls.TextBox txtHour = sender as System.Windows.Controls.TextBox;
             if (!string.IsNullOrEmpty(txtHour.Text))
             {
                 int hour = Convert.ToInt32(txtHour.Text);
@@ -596,7 +596,7 @@ namespace WPFComponent
         /// </summary>
         private void tbMinute_LostFocus(object sender, RoutedEventArgs e)
         {
-            TextBox txtMinute = sender as TextBox;
+            System.Windows.Controls.TextBox txtMinute = sender as System.Windows.Controls.TextBox;
             if (!string.IsNullOrEmpty(txtMinute.Text))
             {
                 int minute = Convert.ToInt32(txtMinute.Text);
@@ -614,7 +614,7 @@ namespace WPFComponent
         /// </summary>
         private void tbSecond_LostFocus(object sender, RoutedEventArgs e)
         {
-            TextBox txtSecond = sender as TextBox;
+            System.Windows.Controls.TextBox txtSecond = sender as System.Windows.Controls.TextBox;
             if (!string.IsNullOrEmpty(txtSecond.Text))
             {
                 int second = Convert.ToInt32(txtSecond.Text);

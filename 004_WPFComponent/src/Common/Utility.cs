@@ -30,6 +30,11 @@ namespace WPFComponent.Common
         #region user32.dll, EnableWindow
         public const int ENABLE = 1;
         public const int DISABLE = 0;
+        public enum WinEnableMode
+        {
+            Disable = DISABLE,
+            Enable = ENABLE
+        }
         /// <summary>
         /// user32.dll, EnableWindow 
         /// </summary>

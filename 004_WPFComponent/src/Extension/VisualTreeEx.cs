@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
 using WPFComponent.Common;
+using LogHelper = WPFComponent.Common.LogHelper;
 
 namespace WPFComponent.Extension
 {

@@ -4,7 +4,11 @@ namespace WPFComponent.Model
     {
         Red,
         Green,
-        Blue
+        Blue,
+        Simple,
+        Classic,
+        Skin1,
+        Skin2
     }
 
     /// <summary>

@@ -6,6 +6,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using WPFComponent.Common;
+using LogHelper = WPFComponent.Common.LogHelper;
 using System.Windows.Threading;
 
 namespace WPFComponent.Playback
@@ -177,6 +178,11 @@ namespace WPFComponent.Playback
             {
                 Uri uri = new Uri(ImgName, UriKind.Absolute);
                 this._imgSrc = new BitmapImage(uri);
+                // 一张图用于全部四种状态，调用者可再用 SetStateImg 替换某一状态
+                this._pngNormal = new ImageBrush(this._imgSrc);
+                this._pngHot = new ImageBrush(this._imgSrc);
+                this._pngPressed = new ImageBrush(this._imgSrc);
+                this._pngDisabled = new ImageBrush(this._imgSrc);
                 ret = true;
             }catch (Exception ex)
             {

@@ -56,14 +56,14 @@ namespace WPFComponent.Playback
 
         void wrapToolbar_CheckBoxUnChecked(object sender, RoutedEventArgs e)
         {
-            RoutedEventArgs arg = new RoutedEventArgs(CheckBoxCheckedEvent);
+            RoutedEventArgs arg = new RoutedEventArgs(CheckBoxUncheckedEvent);
             arg.Source = e.OriginalSource;
             RaiseEvent(arg);
         }
 
         void wrapToolbar_CheckBoxChecked(object sender, RoutedEventArgs e)
         {
-            RoutedEventArgs arg = new RoutedEventArgs(CheckBoxUncheckedEvent);
+            RoutedEventArgs arg = new RoutedEventArgs(CheckBoxCheckedEvent);
             arg.Source = e.OriginalSource;
             RaiseEvent(arg);
         }

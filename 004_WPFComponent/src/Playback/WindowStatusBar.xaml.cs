@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using WPFComponent.Common;
+using LogHelper = WPFComponent.Common.LogHelper;
 
 namespace WPFComponent.Playback
 {

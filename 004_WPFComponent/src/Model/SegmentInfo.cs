@@ -1,0 +1,9 @@
+namespace WPFComponent.Model
+{
+    /// <summary>
+    /// 分段播放的一段
+    /// </summary>
+    public class SegmentInfo
+    {
+    }
+}
