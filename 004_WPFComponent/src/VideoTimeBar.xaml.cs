@@ -720,7 +720,7 @@ namespace WPFComponent
         private FormattedText CreateText(string text, Brush brush, double size)
         {
             return new FormattedText(text, CultureInfo.CurrentUICulture, FlowDirection.LeftToRight,
-                new Typeface(GlobalInfo.GetGlobalOrDefFontFamily()), size, brush);
+                new Typeface(GlobalInfo.GetGlobalOrDefFontFamily()), size, brush, VisualTreeHelper.GetDpi(this).PixelsPerDip);
         }
         #endregion
     }
