@@ -1002,12 +1002,10 @@ internal unsafe partial class Module1
                 }
                 pInfo.IsChecked = temp;
                 
-                // With a length argument, PtrToStringUni copies exactly 128 characters and does
-                // not stop at a terminator. Each text field must therefore be 128 readable
-                // characters wide.
-                pInfo.Name = Marshal.PtrToStringUni((IntPtr)(pNode + 20), 128);
-                pInfo.IconUrl = Marshal.PtrToStringUni((IntPtr)(pNode + 532), 128);
-                pInfo.ToolTip = Marshal.PtrToStringUni((IntPtr)(pNode + 276), 128);
+                // Each text field is read up to its zero terminator.
+                pInfo.Name = Marshal.PtrToStringUni((IntPtr)(pNode + 20));
+                pInfo.IconUrl = Marshal.PtrToStringUni((IntPtr)(pNode + 532));
+                pInfo.ToolTip = Marshal.PtrToStringUni((IntPtr)(pNode + 276));
                 nTag = comboBox.AddNode(pInfo, parentTag, prevTag);
             }
         }

@@ -294,6 +294,18 @@ internal partial class Module1
         }
     
         WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        bool? flag = null;
+        if (nChecked == 1)
+        {
+            flag = true;
+        }
+        else if (nChecked == 0)
+        {
+            flag = false;
+        }
+
+        // ID 2 is the play check box of SingleToolbar.
+        singleToolbar.SetCheckBoxValue(2, flag);
     }
 
     internal static unsafe void qt(Playback.CSingleToolbarWPF* e, int nEnabled)
@@ -311,6 +323,7 @@ internal partial class Module1
         }
     
         WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        singleToolbar.EnabledObject(2, nEnabled == 1);
     }
 
     internal static unsafe void qu(Playback.CSingleToolbarWPF* e, Playback.PBTB_PLAY_STATE* tbState)
@@ -328,6 +341,16 @@ internal partial class Module1
         }
     
         WPFComponent.Playback.SingleToolbar fullScreenToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        WPFComponent.Playback.PBTB_PLAY_STATE playState = new WPFComponent.Playback.PBTB_PLAY_STATE();
+        playState.bOccupied = tbState->bOccupied != 0;
+        playState.bPlaying = tbState->bPlaying != 0;
+        playState.bCanBackward = tbState->bCanBackward != 0;
+        playState.bCanBackwardByFrame = tbState->bCanBackwardByFrame != 0;
+        playState.bForward = tbState->bForward != 0;
+        playState.bBackward = tbState->bBackward != 0;
+        playState.bPaused = tbState->bPaused != 0;
+        playState.nSpeed = tbState->nSpeed;
+        fullScreenToolbar.SetToolbarState(playState);
     }
 
     internal static unsafe void qv(Playback.CSingleToolbarWPF* e, int ID, char* wszGraphic, char* wszTooltip)
@@ -745,7 +768,7 @@ internal partial class Module1
             return;
         }
     
-        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).SetMessageReceiver((IntPtr)(void*)hWnd);
+        ((WPFComponent.Playback.SplitBar)dorderixHwndSource.RootVisual).SetMessageReceiver((IntPtr)(void*)hWnd);
     }
 
     /// <summary>
