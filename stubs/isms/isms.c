@@ -58,7 +58,7 @@ typedef struct { int cam; char uuid[UUID_LEN]; int location; } plan_t;
 typedef struct { int cam; long long start, end; } record_t;
 
 enum { H_FREE, H_PREVIEW, H_QUERY, H_PLAYBACK };
-typedef struct { int kind; int cam; int stream; long long start, end; } handle_t;
+typedef struct { int kind; int cam; int stream; } handle_t;
 
 static pthread_mutex_t g_lock = PTHREAD_MUTEX_INITIALIZER;
 static __thread int g_lastError;
@@ -405,7 +405,7 @@ int ISMS_QueryRecord(const char *uuid, int recordType, int location, long long s
         }
         if (!*head) fail(ERR_NO_RECORD);
         else if ((h = new_handle(H_QUERY, cam)) < 0) { fail(ERR_HANDLE); ISMS_ReleaseRecordSection(*head); *head = NULL; }
-        else { g_handles[h].start = start; g_handles[h].end = end; ok(); }
+        else ok();
     }
     pthread_mutex_unlock(&g_lock);
     return h;
@@ -419,26 +419,24 @@ int ISMS_StartPlaybackEx(int qry, void *hWnd, void *fnStream, PlayMsgCallBack fn
     int h = -1;
     if (!q) fail(ERR_HANDLE);
     else if ((h = new_handle(H_PLAYBACK, q->cam)) < 0) fail(ERR_HANDLE);
-    else { g_handles[h].start = q->start; g_handles[h].end = q->end; ok(); }
+    else ok();
     pthread_mutex_unlock(&g_lock);
     if (h >= 0) report_started(fnMsg, h, user);
     return h;
 }
 
-/* a seek must fall inside the searched range */
-static int playback_ctrl(int h, int seeking, long long t)
+static int playback_ctrl(int h)
 {
     pthread_mutex_lock(&g_lock);
-    handle_t *p = get_handle(h, H_PLAYBACK);
-    int r = !p ? fail(ERR_HANDLE) : (seeking && (t < p->start || t >= p->end)) ? fail(ERR_PARAM) : ok();
+    int r = get_handle(h, H_PLAYBACK) ? ok() : fail(ERR_HANDLE);
     pthread_mutex_unlock(&g_lock);
     return r;
 }
 
-int ISMS_SetPlaybackSpeed(int h, int speed) { (void)speed; return playback_ctrl(h, 0, 0); }
-int ISMS_SeekPlayback(int h, long long t) { return playback_ctrl(h, 1, t); }
-int ISMS_PausePlayback(int h) { return playback_ctrl(h, 0, 0); }
-int ISMS_ResumePlayback(int h) { return playback_ctrl(h, 0, 0); }
+int ISMS_SetPlaybackSpeed(int h, int speed) { (void)speed; return playback_ctrl(h); }
+int ISMS_SeekPlayback(int h, long long t) { (void)t; return playback_ctrl(h); }
+int ISMS_PausePlayback(int h) { return playback_ctrl(h); }
+int ISMS_ResumePlayback(int h) { return playback_ctrl(h); }
 
 int ISMS_PtzControl(const char *uuid, int command, int action, int speed, int param)
 {

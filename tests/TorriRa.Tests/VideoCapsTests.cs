@@ -135,5 +135,31 @@ namespace TorriRa.Tests
             Assert.False(Wait(() => vc.PlaybackDisplayInfo, d => !d.IsPlay).IsPlay);
             Assert.Equal(-1, vc.PlaybackDisplayInfo.PlayHandle);
         }
+
+        [Fact]
+        public void PlaybackMode_WithNoRecordInTheSearchRange_PlaysNothing()
+        {
+            Platform(1, DateTime.Today.AddDays(-10));
+            var vc = Open();
+            List<CommonDef> plan = null;
+            vc.VideoRecPlan += l => plan = l;
+            vc.SetPlayMode(EnumDef.enThreadOperType.OPER_PLAYBACK);
+
+            vc.VideoView("c0", "相机0");
+            Assert.Single(Wait(() => plan, l => l != null));
+            DisplayInfo info = Wait(() => vc.PlaybackDisplayInfo, d => d != null && d.Location != null);
+            Assert.Equal("CVR存储", info.Location);
+            Assert.False(info.IsPlay);
+            Assert.Empty(vc.RecSegment);
+        }
+
+        [Fact]
+        public void ValueConvert_MapsTimesAndPtzButtons()
+        {
+            var convert = new ValueConvert();
+            Assert.Equal(90061, convert.DateTimeConvert(new DateTime(1970, 1, 2, 1, 1, 1)));
+            Assert.Equal(new[] { 25, 21, 26, -1, 13, 14, -1 }, new[] { 1, 2, 3, 5, 11, 10, 19 }.Select(convert.PtzCommandConvert));
+            Assert.Equal("其它存储位置", convert.RecordLocationConvert((EnumDef.recLocationType)99));
+        }
     }
 }
