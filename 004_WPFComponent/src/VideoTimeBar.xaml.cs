@@ -144,7 +144,7 @@ namespace WPFComponent
             {
                 _selectedRecord = null;
             }
-            ClearLock(record.ID);
+            RemoveLocksOf(record.ID);
             Refresh();
         }
 
@@ -247,6 +247,12 @@ namespace WPFComponent
         /// </summary>
         public void ClearLock(long recordID)
         {
+            RemoveLocksOf(recordID);
+            Redraw();
+        }
+
+        private void RemoveLocksOf(long recordID)
+        {
             List<long> ids = new List<long>();
             foreach (var item in _locks)
             {
@@ -259,7 +265,6 @@ namespace WPFComponent
             {
                 _locks.Remove(id);
             }
-            Redraw();
         }
 
         /// <summary>
