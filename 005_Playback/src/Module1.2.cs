@@ -929,10 +929,10 @@ internal unsafe partial class Module1
             timePicker = appWindow.RootVisual as TimePicker;
             if (null != timePicker)
             {
-                wpfSkinType = WPFComponent.Model.SkinType.Simple;
+                wpfSkinType = WPFComponent.Model.SkinType.Red;
                 if (CControlWPF.SkinType.Classic == skinType)
                 {
-                    wpfSkinType = WPFComponent.Model.SkinType.Classic;
+                    wpfSkinType = WPFComponent.Model.SkinType.Green;
                 }
                 else if (CControlWPF.SkinType.Blue == skinType)
                 {

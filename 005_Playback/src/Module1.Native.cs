@@ -212,7 +212,9 @@ internal partial class Module1
 
     internal static unsafe void CreateMainToolbar(Playback.CMainToolbarWPF* e, HWND__* hParent)
     {
-        e->h = Host(new DorderixHwndSource(ChildParameters(hParent)), new WPFComponent.Playback.MainToolbar());
+        WPFComponent.Playback.MainToolbar bar = new WPFComponent.Playback.MainToolbar();
+        bar.SetMessageReceiver((IntPtr)hParent);
+        e->h = Host(new DorderixHwndSource(ChildParameters(hParent)), bar);
     }
 
     internal static unsafe void DestroyMainToolbar(Playback.CMainToolbarWPF* e)

@@ -5,8 +5,6 @@ namespace WPFComponent.Model
         Red,
         Green,
         Blue,
-        Simple,
-        Classic,
         Skin1,
         Skin2
     }
