@@ -52,8 +52,24 @@ namespace WPFComponent
         /// 锁定段：锁ID -> (录像ID, 时间段)
         /// </summary>
         private Dictionary<long, KeyValuePair<long, TimePeriod>> _locks = new Dictionary<long, KeyValuePair<long, TimePeriod>>();
-        private long _lastLockId = 0;
-        private long _lastLabelId = 0;
+        #endregion
+
+        #region 事件
+        /// <summary>
+        /// 下载对话框确认后的下载时间段
+        /// </summary>
+        public event DoDownloadHandler DoDownload;
+        /// <summary>
+        /// 锁定选中录像的时间段，返回锁ID，小于等于0为失败
+        /// </summary>
+        public event LockRecordHandler LockRecord;
+        /// <summary>
+        /// 在录像上加标签，返回标签ID
+        /// </summary>
+        public event CreateLabelHandler CreateLabel;
+        public event LaterQueryMenuClickHandler LaterQueryMenuClick;
+        public event SelectedCameraRecordChangedHandler SelectedCameraRecordChanged;
+        public event RecordVideoTimeChangedHandler RecordVideoTimeChanged;
         #endregion
 
         public VideoTimeBar()
@@ -220,17 +236,17 @@ namespace WPFComponent
 
         #region 标签和锁定
         /// <summary>
-        /// 在录像当前播放时间处加一个标签
+        /// 在录像当前播放时间处加一个标签，标签ID由 CreateLabel 的处理者给出
         /// </summary>
         public void AddLabel(long recordId)
         {
             CameraRecord record = CameraRecordList.Find(r => r.ID == recordId);
-            if (record != null)
+            if (record != null && CreateLabel != null)
             {
                 RecordLabel label = new RecordLabel();
-                label.ID = ++_lastLabelId;
                 label.Time = record.VideoTime;
                 label.Description = string.Empty;
+                label.ID = CreateLabel(this, label.Time, label.Description, label.LabelInfo.Type);
                 record.RecordLabelList.Add(label);
                 Redraw();
             }
@@ -268,18 +284,23 @@ namespace WPFComponent
         }
 
         /// <summary>
-        /// LockRecordDlg 确认后锁定选中录像的时间段，成功返回 0
+        /// LockRecordDlg 确认后经 LockRecord 锁定选中录像的时间段，以返回的锁ID记下，成功返回 0
         /// </summary>
         private long LockSelectedRecord(object sender, DateTime startTime, DateTime endTime)
         {
-            if (_selectedRecord == null || startTime >= endTime)
+            if (_selectedRecord == null || startTime >= endTime || LockRecord == null)
+            {
+                return 1;
+            }
+            long lockId = LockRecord(this, startTime, endTime);
+            if (lockId <= 0)
             {
                 return 1;
             }
             TimePeriod period = new TimePeriod();
             period.StartTime = startTime;
             period.EndTime = endTime;
-            _locks[++_lastLockId] = new KeyValuePair<long, TimePeriod>(_selectedRecord.ID, period);
+            _locks[lockId] = new KeyValuePair<long, TimePeriod>(_selectedRecord.ID, period);
             Redraw();
             return SUCCESSED;
         }
@@ -340,8 +361,13 @@ namespace WPFComponent
             _downloadDlg.OwnerHwnd = _parentHwnd;
             _downloadDlg.SetSkinType(_skinType);
             _downloadDlg.SetParentWnd(_parentHwnd);
-            _downloadDlg.ShowDialog();
+            bool? result = _downloadDlg.ShowDialog();
+            DownloadTimePickDlg dlg = _downloadDlg;
             _downloadDlg = null;
+            if (result == true && DoDownload != null)
+            {
+                DoDownload(this, dlg.StartTime, dlg.EndTime);
+            }
         }
 
         private void btnVideoLabel_Click(object sender, RoutedEventArgs e)
@@ -384,9 +410,19 @@ namespace WPFComponent
                 return;
             }
             ContextMenu menu = new ContextMenu();
+            long recordID = _selectedRecord.ID;
             foreach (LaterQueryMenu item in _selectedRecord.LaterQueryMenuList)
             {
-                menu.Items.Add(new System.Windows.Controls.MenuItem() { Header = item.Text, Tag = item.ID });
+                long menuID = item.ID;
+                System.Windows.Controls.MenuItem menuItem = new System.Windows.Controls.MenuItem() { Header = item.Text, Tag = item.ID };
+                menuItem.Click += (s, args) =>
+                {
+                    if (LaterQueryMenuClick != null)
+                    {
+                        LaterQueryMenuClick(recordID, menuID);
+                    }
+                };
+                menu.Items.Add(menuItem);
             }
             menu.PlacementTarget = btnLaterQuery;
             menu.IsOpen = true;
@@ -507,16 +543,20 @@ namespace WPFComponent
         }
 
         /// <summary>
-        /// 点击录像行选中该录像，并把选中时间移到点击处
+        /// 点击录像行选中该录像，并把选中时间移到点击处，再通知选中的录像和时间
         /// </summary>
         private void rulerArea_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Focus();
             Point point = e.GetPosition(rulerArea);
             int row = (int)((point.Y - RULER_HEIGHT) / ROW_HEIGHT) - 1;
-            if (row >= 0 && row < CameraRecordList.Count)
+            if (row >= 0 && row < CameraRecordList.Count && _selectedRecord != CameraRecordList[row])
             {
                 _selectedRecord = CameraRecordList[row];
+                if (SelectedCameraRecordChanged != null)
+                {
+                    SelectedCameraRecordChanged(_selectedRecord);
+                }
             }
 
             DateTime time = _ruler.GetOffsetTime(point.X);
@@ -529,6 +569,10 @@ namespace WPFComponent
             }
             SelectedDate = time.Date;
             SelectedTime = time;
+            if (RecordVideoTimeChanged != null && (IsSync || _selectedRecord != null))
+            {
+                RecordVideoTimeChanged((_selectedRecord != null) ? _selectedRecord.ID : 0, time, IsSync);
+            }
         }
 
         private void rulerArea_MouseWheel(object sender, MouseWheelEventArgs e)
@@ -714,9 +758,10 @@ namespace WPFComponent
                     continue;
                 }
                 ImageSource image = isSelected ? style.SelectedPic : style.NormalPic;
-                if (image != null)
+                double x = _ruler.GetTimeOffset(label.Time) - LABEL_SIZE / 2;
+                //只画标尺内的标签，画到左边以外会撑大图像，点击对应的时间随之错位
+                if (image != null && x >= _ruler.Left && x + LABEL_SIZE <= _ruler.Width)
                 {
-                    double x = _ruler.GetTimeOffset(label.Time) - LABEL_SIZE / 2;
                     dc.DrawImage(image, new Rect(x, y + (ROW_HEIGHT - LABEL_SIZE) / 2, LABEL_SIZE, LABEL_SIZE));
                 }
             }
