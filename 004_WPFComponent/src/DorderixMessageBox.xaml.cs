@@ -18,10 +18,10 @@ namespace WPFComponent
     /// </summary>
     public partial class DorderixMessageBox : Window, ISkinable
     {
-        private const string INFORMATION = "Resources/TimeBar控件/TipIcon_Infomation.png";
-        private const string WARNING = "Resources/TimeBar控件/TipIcon_Warning.png";
-        private const string ERROR = "Resources/TimeBar控件/TipIcon_Error.png";
-        private const string QUESTION = "Resources/TimeBar控件/TipIcon_Qustion.png";
+        private const string INFORMATION = "/WPFComponent;component/Resources/TimeBar控件/TipIcon_Infomation.png";
+        private const string WARNING = "/WPFComponent;component/Resources/TimeBar控件/TipIcon_Warning.png";
+        private const string ERROR = "/WPFComponent;component/Resources/TimeBar控件/TipIcon_Error.png";
+        private const string QUESTION = "/WPFComponent;component/Resources/TimeBar控件/TipIcon_Qustion.png";
 
         /// <summary>
         /// Stays None unless one of the four button handlers runs before the window closes, so Show

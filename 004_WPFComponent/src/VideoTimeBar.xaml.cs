@@ -67,6 +67,14 @@ namespace WPFComponent
         /// 在录像上加标签，返回标签ID
         /// </summary>
         public event CreateLabelHandler CreateLabel;
+        /// <summary>
+        /// 修改标签描述，成功返回 0
+        /// </summary>
+        public event ModifyLabelHandler ModifyLabel;
+        /// <summary>
+        /// 删除标签，成功返回 0
+        /// </summary>
+        public event DeleteLabelHandler DeleteLabel;
         public event LaterQueryMenuClickHandler LaterQueryMenuClick;
         public event SelectedCameraRecordChangedHandler SelectedCameraRecordChanged;
         public event RecordVideoTimeChangedHandler RecordVideoTimeChanged;
@@ -303,6 +311,23 @@ namespace WPFComponent
             _locks[lockId] = new KeyValuePair<long, TimePeriod>(_selectedRecord.ID, period);
             Redraw();
             return SUCCESSED;
+        }
+
+        /// <summary>
+        /// 打开标签对话框，修改和删除经 ModifyLabel、DeleteLabel 交给处理者，删除成功后从录像中移除该标签
+        /// </summary>
+        private void ShowLabelDlg(CameraRecord record, RecordLabel label)
+        {
+            LabelOperatDlg dlg = new LabelOperatDlg(label);
+            dlg.DoModifyLabel = (id, description) => (ModifyLabel != null) ? ModifyLabel(this, id, description) : 1;
+            dlg.DoDeleteLabel = id => (DeleteLabel != null) ? DeleteLabel(this, id) : 1;
+            dlg.OwnerHwnd = _parentHwnd;
+            Utility.SetParentWnd(dlg, _parentHwnd);
+            if (dlg.ShowDialog() == true)
+            {
+                record.RecordLabelList.Remove(label);
+                Redraw();
+            }
         }
         #endregion
 
@@ -543,13 +568,28 @@ namespace WPFComponent
         }
 
         /// <summary>
-        /// 点击录像行选中该录像，并把选中时间移到点击处，再通知选中的录像和时间
+        /// 点击标签打开标签对话框；点击录像行选中该录像，并把选中时间移到点击处，再通知选中的录像和时间
         /// </summary>
         private void rulerArea_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Focus();
             Point point = e.GetPosition(rulerArea);
             int row = (int)((point.Y - RULER_HEIGHT) / ROW_HEIGHT) - 1;
+            if (row >= 0 && row < CameraRecordList.Count)
+            {
+                //点在画出的标签上只打开标签对话框
+                CameraRecord record = CameraRecordList[row];
+                double y = RULER_HEIGHT + ROW_HEIGHT * (row + 1);
+                foreach (RecordLabel label in record.RecordLabelList)
+                {
+                    Rect rect;
+                    if (GetLabelImage(label, y, record == _selectedRecord, out rect) != null && rect.Contains(point))
+                    {
+                        ShowLabelDlg(record, label);
+                        return;
+                    }
+                }
+            }
             if (row >= 0 && row < CameraRecordList.Count && _selectedRecord != CameraRecordList[row])
             {
                 _selectedRecord = CameraRecordList[row];
@@ -752,19 +792,29 @@ namespace WPFComponent
         {
             foreach (RecordLabel label in record.RecordLabelList)
             {
-                LabelInfo style;
-                if (!_labelStyles.TryGetValue(label.LabelInfo.Type, out style))
+                Rect rect;
+                ImageSource image = GetLabelImage(label, y, isSelected, out rect);
+                if (image != null)
                 {
-                    continue;
-                }
-                ImageSource image = isSelected ? style.SelectedPic : style.NormalPic;
-                double x = _ruler.GetTimeOffset(label.Time) - LABEL_SIZE / 2;
-                //只画标尺内的标签，画到左边以外会撑大图像，点击对应的时间随之错位
-                if (image != null && x >= _ruler.Left && x + LABEL_SIZE <= _ruler.Width)
-                {
-                    dc.DrawImage(image, new Rect(x, y + (ROW_HEIGHT - LABEL_SIZE) / 2, LABEL_SIZE, LABEL_SIZE));
+                    dc.DrawImage(image, rect);
                 }
             }
+        }
+
+        /// <summary>
+        /// 标签的图片和所画位置，无样式、无图片或不在标尺内时返回 null，不画
+        /// </summary>
+        private ImageSource GetLabelImage(RecordLabel label, double y, bool isSelected, out Rect rect)
+        {
+            LabelInfo style;
+            double x = _ruler.GetTimeOffset(label.Time) - LABEL_SIZE / 2;
+            rect = new Rect(x, y + (ROW_HEIGHT - LABEL_SIZE) / 2, LABEL_SIZE, LABEL_SIZE);
+            //只画标尺内的标签，画到左边以外会撑大图像，点击对应的时间随之错位
+            if (!_labelStyles.TryGetValue(label.LabelInfo.Type, out style) || x < _ruler.Left || x + LABEL_SIZE > _ruler.Width)
+            {
+                return null;
+            }
+            return isSelected ? style.SelectedPic : style.NormalPic;
         }
 
         private FormattedText CreateText(string text, Brush brush, double size)
