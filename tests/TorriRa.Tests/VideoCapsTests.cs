@@ -128,8 +128,9 @@ namespace TorriRa.Tests
 
             // Restarting playback on a playing window stops the old handle and starts a new one.
             vc.Btn_Event(1014);
-            Assert.NotEqual(handle, Wait(() => vc.PlaybackDisplayInfo.PlayHandle, h => h != handle));
-            Assert.True(vc.PlaybackDisplayInfo.IsPlay);
+            DisplayInfo restarted = Wait(() => vc.PlaybackDisplayInfo, d => d.PlayHandle != handle && d.IsPlay);
+            Assert.NotEqual(handle, restarted.PlayHandle);
+            Assert.True(restarted.IsPlay);
 
             vc.Btn_Event(1003);
             Assert.False(Wait(() => vc.PlaybackDisplayInfo, d => !d.IsPlay).IsPlay);
