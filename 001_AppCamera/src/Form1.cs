@@ -234,19 +234,27 @@ namespace AppCamera
             {
                 List<IntPtr> videoHWND = new List<IntPtr>(); //播放窗口集合
                 List<IntPtr> playbackHWND = new List<IntPtr>(); //回访窗口集合
-                //添加播放窗口参数
-                foreach (CameraVideoControl vido in flowLayoutPanel1.Controls)
+                List<CameraVideoControl> vidos = new List<CameraVideoControl>(); //视频块集合
+                //视频块和窗口句柄只能在界面线程读取
+                // BeginInvoke always queues to the UI thread; Mono's Invoke runs in place when the
+                // form's creating thread is not yet recorded, as happens during Load.
+                this.EndInvoke(this.BeginInvoke(new MethodInvoker(delegate()
                 {
-                    videoHWND.Add(vido.pic.Handle);
-                    //添加回放窗口参数
-                    playbackHWND.Add(vido.pic2.Handle);
+                    //添加播放窗口参数
+                    foreach (CameraVideoControl vido in flowLayoutPanel1.Controls)
+                    {
+                        vidos.Add(vido);
+                        videoHWND.Add(vido.pic.Handle);
+                        //添加回放窗口参数
+                        playbackHWND.Add(vido.pic2.Handle);
 
-                }
+                    }
+                })));
                 vc = new TorriRa.VideoCaps(cameraParam.ip, Convert.ToInt32(cameraParam.port), cameraParam.userName, cameraParam.password, videoHWND.ToArray(), playbackHWND.ToArray());
 
                 // All tiles subscribe to the one shared VideoCaps, so each tile receives every
                 // callback.
-                foreach (CameraVideoControl vido in flowLayoutPanel1.Controls)
+                foreach (CameraVideoControl vido in vidos)
                 {
                     vc.PlayResult += new TorriRa.DelegateDef.PlayMsgCallBack(vido.play_Result);
                     vc.VideoRecPlan += new TorriRa.VideoRecPlanCallBack(vido.vc_VideoRecPlan);//录像预览
@@ -257,12 +265,13 @@ namespace AppCamera
                 // Views are bound and started only after a successful login.
                 if (vc.Login())
                 {
-                    foreach (CameraVideoControl vido in flowLayoutPanel1.Controls)
+                    for (int i = 0; i < vidos.Count; i++)
                     {
+                        CameraVideoControl vido = vidos[i];
                         //绑定lookHandle(播放窗口)
-                        vc.ChangeView(vido.pic.Handle);
+                        vc.ChangeView(videoHWND[i]);
                         vc.VideoView(vido.m_Base.cameraUuid, vido.m_Base.cameraName);
-                        vido.LoadBaseState(vc, vido.pic.Handle, vido.pic2.Handle);
+                        vido.LoadBaseState(vc, videoHWND[i], playbackHWND[i]);
                     }
                 }
                 else
@@ -270,8 +279,9 @@ namespace AppCamera
                     MessageBox.Show("设备初始化失败");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             
         }

@@ -16,6 +16,8 @@ namespace AppCamera.Tests
             File.WriteAllLines(path, new[] { "user admin 12345", "ctrlunit root - 总部", "region r1 - root 一区",
                 "device d1 root 编码器", "camera cam1 d1 r1 1920 1080 25 大门", "camera cam2 d1 r1 1280 720 25 停车场" });
             Environment.SetEnvironmentVariable("ISMS_DATA", path);
+            // Windows Forms' debug-run check: a control touched off its own thread throws
+            Control.CheckForIllegalCrossThreadCalls = true;
             var form = new Form1(new[] { arg });
             form.Show();
             return form;
