@@ -865,6 +865,9 @@ namespace TorriRa
                     if (bResTree)
                         GetNodeList(rootNode, rootCtrlUnits[0].Value.szCtrlUnitUuid,
                             NODE_REGION, bModePreview, bResTree, false);
+                    else
+                        GetNodeList(rootNode, rootCtrlUnits[0].Value.szCtrlUnitUuid,
+                            NODE_DEVICE, true, false, false);
                     
                     break;
                 case NODE_CTRLUNIT:
@@ -1513,7 +1516,11 @@ namespace TorriRa
             // The null task makes Work return. Join then waits for any task already dequeued to
             // finish before the wait handle is closed and the session is torn down.
             EnqueueTask(null);
-            _worker.Join();
+            // No worker exists when Login failed or was never called.
+            if (null != _worker)
+            {
+                _worker.Join();
+            }
 
             // Closed only after Join, because the worker thread no longer waits on it and
             // EnqueueTask has already done its last Set.
@@ -1590,7 +1597,7 @@ namespace TorriRa
                 // Any earlier preview in the window is stopped before a new one is started.
                 if (_disPlayInfo.PlayHandle > -1)
                 {
-                    if (!StopPreview(_pSeledPreviewWndHandle))
+                    if (!StopPreview(pSeledWndHandle))
                     {
                         Console.WriteLine("停止预览失败");
                     }
@@ -1836,6 +1843,8 @@ namespace TorriRa
                 {
                     Action act = null;
 
+                    // Only one window in the group is selected at a time.
+                    foreach (var item in _previewInfoDic.Values) item.IsSelected = false;
                     _previewInfoDic[threadParam.pSeledWndHandle].IsSelected = true;
                     _previewInfoDic[threadParam.pSeledWndHandle].LastSeledWndHande = _pSeledPreviewWndHandle;
                     var szCameraUuid = _previewInfoDic[threadParam.pSeledWndHandle].CameraUuid;
@@ -1895,6 +1904,7 @@ namespace TorriRa
                 _wrPlaybackLock.AcquireWriterLock(VideoCaps.MAX_LOCK_TIME);
                 if (_playbackInfoDic.ContainsKey(threadParam.pSeledWndHandle))
                 {
+                    foreach (var item in _playbackInfoDic.Values) item.IsSelected = false;
                     _playbackInfoDic[threadParam.pSeledWndHandle].IsSelected = true;
                     _playbackInfoDic[threadParam.pSeledWndHandle].LastSeledWndHande = _pSeledPlaybackWndHandle;
                     if (!_playbackInfoDic[threadParam.pSeledWndHandle].IsPlay)
@@ -2277,11 +2287,15 @@ namespace TorriRa
             // overwrite it.
             int iErrNo = InterfaceDef.ISMS_GetLastError();
             bool Success = (iRes != -1);
-            // An error number of 13 after a call that did not return -1 turns the result into -1.
-            // The caller then takes its no-query-handle path, and no segment list is read.
+            // An error number of 13 after a call that did not return -1 closes that query handle
+            // and turns the result into -1. The caller then takes its no-query-handle path, and no
+            // segment list is read.
             bool noRecord = (13 == iErrNo);
             if (Success && noRecord)
+            {
+                InterfaceDef.ISMS_CloseQueryRecord(iRes);
                 iRes = -1;
+            }
             InsertOperLogInfo("ISMS_QueryRecord",
                 string.Format("录像查询{0}，耗时{1}毫秒", Success ? (noRecord ? "成功，但无录像信息" : "成功") : "失败",
                 iWasteTime), iErrNo);

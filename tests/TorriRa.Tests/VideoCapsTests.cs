@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -58,7 +59,9 @@ namespace TorriRa.Tests
         public void Login_AcceptsOnlyThePlatformPassword()
         {
             Platform(1, DateTime.Today);
-            Assert.Null(Open("wrong"));
+            var refused = new VideoCaps("127.0.0.1", 80, "admin", "wrong", PreviewWnds, PlaybackWnds);
+            Assert.False(refused.Login());
+            refused.Dispose();
             Assert.NotNull(Open());
         }
 
@@ -75,6 +78,11 @@ namespace TorriRa.Tests
             List<VideoNode> cameras = root.Nodes[1].Nodes;
             Assert.Equal(801, cameras.Count);
             Assert.Contains(cameras, n => n.Uuid == "c800" && n.Name == "相机800" && n.Level == 3);
+
+            // Without the resource tree every control unit, the root too, carries its devices.
+            vc.ViewNodes.Clear();
+            vc.GetNodeList(null, "", bResTree: false);
+            Assert.Equal(new[] { "分部", "编码器" }, Assert.Single(vc.ViewNodes).Nodes.Select(n => n.Name));
         }
 
         [Fact]
@@ -96,6 +104,20 @@ namespace TorriRa.Tests
             vc.VideoView("missing", "none");
             var second = Wait(() => { lock (results) return results.ToList(); }, l => l.Count == 2)[1];
             Assert.Equal(-1, second[1]);
+
+            // A request queued for the first window stops that window's preview, even when another
+            // window is selected by the time the worker takes it.
+            int stops = 0;
+            vc.OnStop += (s, e) => stops++;
+            var gate = new ManualResetEvent(false);
+            vc.PlayResult += (type, handle, wnd) => gate.WaitOne();
+            vc.VideoView("c0", "相机0");
+            Wait(() => { lock (results) return results.Count; }, n => n == 3);
+            vc.VideoView("c1", "相机1");
+            vc.ChangeView(PreviewWnds[1]);
+            gate.Set();
+            Wait(() => { lock (results) return results.Count; }, n => n == 4);
+            Assert.Equal(1, stops);
         }
 
         [Fact]
@@ -105,6 +127,10 @@ namespace TorriRa.Tests
             var vc = Open();
             vc.ChangeView(PreviewWnds[9]);
             Assert.Equal(PreviewWnds[9], vc.PSeledPreviewWndHandle);
+            DisplayInfo tenth = vc.PreviewDisplayInfo;
+            Assert.True(tenth.IsSelected);
+            vc.ChangeView(PreviewWnds[0]);
+            Assert.False(tenth.IsSelected);
             vc.ChangeView(PlaybackWnds[1]);
             Assert.Equal(PlaybackWnds[1], vc.PSeledPlaybackWndHandle);
         }
@@ -152,6 +178,24 @@ namespace TorriRa.Tests
             Assert.Equal("CVR存储", info.Location);
             Assert.False(info.IsPlay);
             Assert.Empty(vc.RecSegment);
+        }
+
+        [Fact]
+        public void BindClasses_TellABindingWhichPropertyChanged()
+        {
+            var changed = new List<string>();
+            object[] sources = { new LoginParam(), new ImageParam(), new PresetOper() };
+            foreach (object source in sources)
+                foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(source))
+                    p.AddValueChanged(source, (s, e) => changed.Add(p.Name));
+
+            var login = (LoginParam)sources[0];
+            login.Ip = "127.0.0.1";
+            login.IPort = 80;
+            login.Password = "secret";
+            ((ImageParam)sources[1]).Hue = 10;
+            ((PresetOper)sources[2]).PresetId = 3;
+            Assert.Equal(new[] { "Ip", "IPort", "Password", "Hue", "PresetId" }, changed);
         }
 
         [Fact]

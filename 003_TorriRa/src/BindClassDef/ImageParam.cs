@@ -6,7 +6,7 @@ namespace TorriRa.BindClassDef
     /// Image adjustments for one camera, each expected in 0 to 255 per the field notes. The setters
     /// store any int without clamping.
     /// </summary>
-    public class ImageParam
+    public class ImageParam : INotifyPropertyChanged
     {
         /// <summary>
         /// Hue alone starts at -1, outside that range. The other three start at 0.

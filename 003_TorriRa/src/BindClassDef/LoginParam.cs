@@ -6,7 +6,7 @@ namespace TorriRa.BindClassDef
     /// Address, port and credentials for one device login. Each setter stores the value first and
     /// then raises PropertyChanged.
     /// </summary>
-    public class LoginParam
+    public class LoginParam : INotifyPropertyChanged
     {
         private string _ip;
         private int _iPort;
@@ -19,7 +19,7 @@ namespace TorriRa.BindClassDef
             set
             {
                 _ip = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("IP"));
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Ip"));
             }
         }
 
@@ -29,7 +29,7 @@ namespace TorriRa.BindClassDef
             set
             {
                 _iPort = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Port"));
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("IPort"));
             }
         }
 
@@ -49,7 +49,7 @@ namespace TorriRa.BindClassDef
             set
             {
                 _password = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("UserPassword"));
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Password"));
             }
         }
 

@@ -6,7 +6,7 @@ namespace TorriRa.BindClassDef
     /// Preset number and name pair. Each setter checks for a handler, then notifies after storing
     /// the value.
     /// </summary>
-    public class PresetOper
+    public class PresetOper : INotifyPropertyChanged
     {
         /// <summary>
         /// -1 and an empty name are the starting values until a preset is assigned.
