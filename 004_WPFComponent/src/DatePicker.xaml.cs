@@ -162,8 +162,8 @@ namespace WPFComponent
 
         private void btnToday_Click(object sender, RoutedEventArgs e)
         {
-            // Today includes the current time of day, so SelectedDate carries a time component.
-            SelectedDate = DateTime.Now;
+            // Today is a plain date, at midnight.
+            SelectedDate = DateTime.Today;
             // The drop-down is closed after setting the date, so the change shows in the text box
             // at once.
             IsDropDownOpen = false;

@@ -456,12 +456,17 @@ namespace WPFComponent
         #region 界面事件响应函数
         /// <summary>
         /// Runs on every Loaded event; if the control is loaded more than once, the Activated and
-        /// Deactivated handlers are attached again each time.
+        /// Deactivated handlers move from the previous window to the current one.
         /// </summary>
         private void FormBorder_Loaded(object sender, RoutedEventArgs e)
         {
             //加载激活窗口背景图片
             CurrCaptionPicture = NormalCaptionPicture;
+            if (_belongWin != null)
+            {
+                _belongWin.Activated -= new EventHandler(_belongWin_Activated);
+                _belongWin.Deactivated -= new EventHandler(_belongWin_Deactivated);
+            }
             //初始化激活窗口
             _belongWin = Utility.FindAncestor<Window>(this);
             // When the control is not inside a Window, no activation tracking happens and the
@@ -470,6 +475,8 @@ namespace WPFComponent
             {
                 _belongWin.Activated += new EventHandler(_belongWin_Activated);
                 _belongWin.Deactivated += new EventHandler(_belongWin_Deactivated);
+                // The window may have been activated before this handler ran.
+                _isAct = _belongWin.IsActive;
             }
         }
         #endregion
@@ -610,7 +617,10 @@ namespace WPFComponent
         /// </summary>
         private void Grid_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            _belongWin.DragMove();
+            if (_belongWin != null)
+            {
+                _belongWin.DragMove();
+            }
         }
 
         /// <summary>
@@ -620,7 +630,7 @@ namespace WPFComponent
         private void Image_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {//双击最大化或还原窗口
             // A single click falls through so the caption grid can still start a drag.
-            if (e.ClickCount >= 2)
+            if (e.ClickCount >= 2 && _belongWin != null)
             {
                 if (_belongWin.WindowState == WindowState.Normal)
                 {

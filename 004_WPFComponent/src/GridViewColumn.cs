@@ -21,11 +21,20 @@ namespace WPFComponent
         #region public method
         public GridViewColumn()
 		{
-            // Watch WidthProperty through a property descriptor so clamping also happens when the
-            // user drags the column header.
-            System.ComponentModel.DependencyPropertyDescriptor.FromProperty(System.Windows.Controls.GridViewColumn.WidthProperty, typeof(GridViewColumn))
-                    .AddValueChanged(this, GridColumnWidthChanged);
 		}
+
+        /// <summary>
+        /// Every Width change is clamped here, so clamping also happens when the user drags the
+        /// column header, and no outside subscription keeps the column alive.
+        /// </summary>
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (e.Property == System.Windows.Controls.GridViewColumn.WidthProperty)
+            {
+                GridColumnWidthChanged(this, EventArgs.Empty);
+            }
+        }
         #endregion
         #region private method
         private void GridColumnWidthChanged(object sender, EventArgs e)

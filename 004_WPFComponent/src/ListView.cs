@@ -412,6 +412,7 @@ namespace WPFComponent
                 // The column exists only in the table, so it takes a position in AddDataRow values
                 // but is never displayed. A null name or type adds nothing.
                 DataColumn dataColumn = new DataColumn(propertyName, propertyType);
+                dataColumn.ColumnMapping = MappingType.Hidden;
                 _dataTable.Columns.Add(dataColumn);
             }
         }
@@ -505,10 +506,18 @@ namespace WPFComponent
         /// <returns>null或者有效值</returns>
         public TextComboBox GetTextComboBox(int rowIndex, int columnIndex)
         {
-            // Column validity is checked against table columns, which include hidden ones.
-            if (IsRowIndexValid(rowIndex) && IsColumnIndexValid(columnIndex))
+            // Column validity is checked against table columns, which include hidden ones. A hidden
+            // column has no cell, and the displayed cell index skips the hidden columns before it.
+            if (IsRowIndexValid(rowIndex) && IsColumnIndexValid(columnIndex)
+                && _dataTable.Columns[columnIndex].ColumnMapping != MappingType.Hidden)
             {
-                UIElement uie = GetListViewCellControl(rowIndex, columnIndex);
+                int cellIndex = 0;
+                for (int i = 0; i < columnIndex; i++)
+                {
+                    if (_dataTable.Columns[i].ColumnMapping != MappingType.Hidden)
+                        cellIndex++;
+                }
+                UIElement uie = GetListViewCellControl(rowIndex, cellIndex);
                 TextComboBox textComboBox = uie as TextComboBox;
                 return textComboBox;
             }

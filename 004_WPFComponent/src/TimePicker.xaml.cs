@@ -502,12 +502,12 @@ namespace WPFComponent
         private void tbYear_LostFocus(object sender, RoutedEventArgs e)
         {
             System.Windows.Controls.TextBox txtYear = sender as System.Windows.Controls.TextBox;
-            if (!string.IsNullOrEmpty(txtYear.Text))
+            int year;
+            if (int.TryParse(txtYear.Text, out year))
             {
                 // The text holds at most four digits, so the conversion cannot overflow. Because
                 // the day limit depends on the year, a year change also re-clamps Day. For
                 // example, 2024-02-29 changed to 2023 becomes 2023-02-28.
-                int year = Convert.ToInt32(txtYear.Text);
                 year = CheckYear(year);
                 Year = year.ToString("D4");
                 // Month and Day are read from the properties, not from their boxes. They always
@@ -530,12 +530,12 @@ namespace WPFComponent
         private void tbMonth_LostFocus(object sender, RoutedEventArgs e)
         {
             System.Windows.Controls.TextBox txtMonth = sender as System.Windows.Controls.TextBox;
-            if (!string.IsNullOrEmpty(txtMonth.Text))
+            int month;
+            if (int.TryParse(txtMonth.Text, out month))
             {
                 int year = Convert.ToInt32(Year);
                 // As with the year, a month change re-clamps the day. For example, 31 with month 4
                 // becomes 30.
-                int month = Convert.ToInt32(txtMonth.Text);
                 month = CheckMonth(month);
                 Month = month.ToString("D2");
                 int maxDays = MonthMaxDays(year, month);
@@ -560,9 +560,9 @@ namespace WPFComponent
             int year = Convert.ToInt32(Year);
             int month = Convert.ToInt32(Month);
             int maxDays = MonthMaxDays(year, month);
-            if (!string.IsNullOrEmpty(txtDay.Text))
+            int day;
+            if (int.TryParse(txtDay.Text, out day))
             {
-                int day = Convert.ToInt32(txtDay.Text);
                 day = CheckDay(day, maxDays);
                 Day = day.ToString("D2");
             }
@@ -578,9 +578,9 @@ namespace WPFComponent
         private void tbHours_LostFocus(object sender, RoutedEventArgs e)
         {
             System.Windows.Controls.TextBox txtHour = sender as System.Windows.Controls.TextBox;
-            if (!string.IsNullOrEmpty(txtHour.Text))
+            int hour;
+            if (int.TryParse(txtHour.Text, out hour))
             {
-                int hour = Convert.ToInt32(txtHour.Text);
                 hour = CheckHour(hour);
                 Hour = hour.ToString("D2");
             }
@@ -597,9 +597,9 @@ namespace WPFComponent
         private void tbMinute_LostFocus(object sender, RoutedEventArgs e)
         {
             System.Windows.Controls.TextBox txtMinute = sender as System.Windows.Controls.TextBox;
-            if (!string.IsNullOrEmpty(txtMinute.Text))
+            int minute;
+            if (int.TryParse(txtMinute.Text, out minute))
             {
-                int minute = Convert.ToInt32(txtMinute.Text);
                 minute = CheckMinute(minute);
                 Minute = minute.ToString("D2");
             }
@@ -615,9 +615,9 @@ namespace WPFComponent
         private void tbSecond_LostFocus(object sender, RoutedEventArgs e)
         {
             System.Windows.Controls.TextBox txtSecond = sender as System.Windows.Controls.TextBox;
-            if (!string.IsNullOrEmpty(txtSecond.Text))
+            int second;
+            if (int.TryParse(txtSecond.Text, out second))
             {
-                int second = Convert.ToInt32(txtSecond.Text);
                 second = CheckSecond(second);
                 Second = second.ToString("D2");
             }
@@ -639,9 +639,9 @@ namespace WPFComponent
             _isHour = true;
             _isMinute = false;
             _isSecond = false;
-            if (!string.IsNullOrEmpty(tbSetHours.Text))
+            int hour;
+            if (int.TryParse(tbSetHours.Text, out hour))
             {
-                int hour = Convert.ToInt32(tbSetHours.Text);
                 hour = CheckHour(hour);
                 tbSetHours.Text = hour.ToString("D2");
             }
@@ -658,9 +658,9 @@ namespace WPFComponent
             _isHour = false;
             _isMinute = true;
             _isSecond = false;
-            if (!string.IsNullOrEmpty(tbSetMinute.Text))
+            int minute;
+            if (int.TryParse(tbSetMinute.Text, out minute))
             {
-                int minute = Convert.ToInt32(tbSetMinute.Text);
                 minute = CheckMinute(minute);
                 tbSetMinute.Text = minute.ToString("D2");
             }
@@ -677,9 +677,9 @@ namespace WPFComponent
             _isHour = false;
             _isMinute = false;
             _isSecond = true;
-            if (!string.IsNullOrEmpty(tbSetSecond.Text))
+            int second;
+            if (int.TryParse(tbSetSecond.Text, out second))
             {
-                int second = Convert.ToInt32(tbSetSecond.Text);
                 second = CheckSecond(second);
                 tbSetSecond.Text = second.ToString("D2");
             }
@@ -694,7 +694,8 @@ namespace WPFComponent
         private void textBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             // This cancels any typed text containing a non-digit, so signs, spaces and separators
-            // never reach Convert.ToInt32. It does not cover pasted text.
+            // are never typed. It does not cover pasted text, which the LostFocus handlers treat
+            // as empty when it is not a number.
             Regex re = new Regex("[^0-9]");
             e.Handled = re.IsMatch(e.Text);
         }
@@ -779,7 +780,7 @@ namespace WPFComponent
             // "00" gives "20240309070500". A single-digit field such as "3" shifts every later
             // field and makes the parse throw, which is why every writer of these properties pads
             // with D2 or D4.
-            SelectedTime = DateTime.ParseExact(strTime.ToString(), "yyyyMMddHHmmss", System.Globalization.CultureInfo.CurrentCulture);
+            SelectedTime = DateTime.ParseExact(strTime.ToString(), "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -799,7 +800,7 @@ namespace WPFComponent
             // This uses the same fixed fourteen-digit layout as UpdateSelectedTime. When nothing
             // is selected, it rebuilds a time from the field strings, which start as 1900-01-01
             // 00:00:00 from the property defaults.
-            DateTime now = DateTime.ParseExact(strTime.ToString(), "yyyyMMddHHmmss", System.Globalization.CultureInfo.CurrentCulture);
+            DateTime now = DateTime.ParseExact(strTime.ToString(), "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
             return now;
         }
 
@@ -944,8 +945,8 @@ namespace WPFComponent
                     // Setting SelectedDate and DisplayDate here can raise DisplayDateChanged
                     // again. On that second pass the two dates are equal, so the day is only
                     // reformatted and the handler stops.
-                    useCalendar.SelectedDate = DateTime.ParseExact(strTime.ToString(), "yyyyMMdd", System.Globalization.CultureInfo.CurrentCulture);
-                    useCalendar.DisplayDate = DateTime.ParseExact(strTime.ToString(), "yyyyMMdd", System.Globalization.CultureInfo.CurrentCulture);
+                    useCalendar.SelectedDate = DateTime.ParseExact(strTime.ToString(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
+                    useCalendar.DisplayDate = DateTime.ParseExact(strTime.ToString(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
         }

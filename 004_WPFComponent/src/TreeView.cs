@@ -477,6 +477,7 @@ namespace WPFComponent
                             }
                             else
                             {
+                                tni.KeywordList.Clear();
                                 foreach (string keyword in keywordList)
                                     tni.KeywordList.Add(keyword);
                                 tmpLst.Add(tni);
@@ -872,17 +873,20 @@ namespace WPFComponent
                 return;
             try
             {
-                XmlTextReader xtr = new XmlTextReader(xamlFilePath);
-                // DTDs are refused here as well. If the file is missing, is invalid, or has no
-                // ContextMenu under menuKey, the existing menu is left unchanged and the error is
-                // logged.
-                xtr.DtdProcessing = DtdProcessing.Prohibit;
-                ResourceDictionary resDic = System.Windows.Markup.XamlReader.Load(xtr) as ResourceDictionary;
+                ResourceDictionary resDic;
+                using (XmlTextReader xtr = new XmlTextReader(xamlFilePath))
+                {
+                    // DTDs are refused here as well. If the file is missing, is invalid, or has no
+                    // ContextMenu under menuKey, the existing menu is left unchanged and the error
+                    // is logged.
+                    xtr.DtdProcessing = DtdProcessing.Prohibit;
+                    resDic = System.Windows.Markup.XamlReader.Load(xtr) as ResourceDictionary;
+                }
 
                 // 设置右键菜单
                 if (null != resDic && resDic.Contains(menuKey))
                 {
-                    ContextMenu contextmenu = resDic[menuKey] as ContextMenu;
+                    ContextMenu contextmenu = (ContextMenu)resDic[menuKey];
                     ContextMenu = contextmenu;
                     // Only the menu's top-level MenuItems are hooked up, and every item is
                     // expected to be a MenuItem.
@@ -923,12 +927,15 @@ namespace WPFComponent
 
              try
              {
-                XmlTextReader xtr = new XmlTextReader(xamlFilePath);
-                // DTDs are refused while reading the XAML file. Any load or parse error is logged,
-                // and the current template is kept.
-                xtr.DtdProcessing = DtdProcessing.Prohibit;
-             
-                ResourceDictionary resDic = System.Windows.Markup.XamlReader.Load(xtr) as ResourceDictionary;
+                ResourceDictionary resDic;
+                using (XmlTextReader xtr = new XmlTextReader(xamlFilePath))
+                {
+                    // DTDs are refused while reading the XAML file. Any load or parse error is
+                    // logged, and the current template is kept.
+                    xtr.DtdProcessing = DtdProcessing.Prohibit;
+
+                    resDic = System.Windows.Markup.XamlReader.Load(xtr) as ResourceDictionary;
+                }
                 // 设置数据模板
                 if (null != resDic && resDic.Contains(templateKey))
                 {
@@ -1017,9 +1024,10 @@ namespace WPFComponent
             if ((tni != null) && (tni.Parent != null))
             {
                 // Children are removed first. The parent's check state is then recalculated from
-                // the siblings that remain.
+                // the siblings that remain, unless the parent is the hidden root.
                 DeleteNode(tni);
-                VerifyState(tni.Parent);
+                if (!tni.Parent.Equals(_rootNode))
+                    VerifyState(tni.Parent);
             }
         }
 
@@ -1142,6 +1150,9 @@ namespace WPFComponent
         public void ClearCheck(TreeNodeInfo parent)
         {
             SetCheck(parent, false);
+            // CheckedItems follows the subtree, and the ancestors take the derived state.
+            if (!parent.Equals(_rootNode))
+                SetCheckState(parent, true, true);
         }
 
         /// <summary>
@@ -1152,7 +1163,7 @@ namespace WPFComponent
         public void SetCheck(TreeNodeInfo parent, bool isChecked)
         {            
             // Children are set before their parent, and the hidden root never gets an IsChecked
-            // value. _checkedItems is not touched here. ClearCheck() and AllCheck() rebuild it
+            // value. _checkedItems is not touched here. ClearCheck and AllCheck bring it up to date
             // afterwards.
             foreach (TreeNodeInfo child in parent.Children)
             {
@@ -1192,6 +1203,8 @@ namespace WPFComponent
         public void AllCheck(TreeNodeInfo parent)
         {
             SetCheck(parent, true);
+            if (!parent.Equals(_rootNode))
+                SetCheckState(parent, true, true);
         }
 
         public void SelectedNode(int tag)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -203,11 +204,14 @@ namespace WPFComponent
 
         #region private methods
         /// <summary>
-        /// The raised args carry only this control as Source; the clicked tag and name are not
-        /// passed on, so handlers must read TreeViewChkItems.
+        /// The shown text is rebuilt from the checked items first. The raised args carry only this
+        /// control as Source; the clicked tag and name are not passed on, so handlers must read
+        /// TreeViewChkItems.
         /// </summary>
         private void OnCheckBoxClick(object sender, int tag, string chkName)
         {
+            this.TreeViewChkItemsStr = String.Join(this._separator, this.TreeViewChkItems.Select(item => item.Name));
+
             RoutedEventArgs eventArgs = new RoutedEventArgs();
             eventArgs.RoutedEvent = CheckItemsClickEvent;
             eventArgs.Source = this;

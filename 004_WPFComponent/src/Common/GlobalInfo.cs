@@ -73,11 +73,13 @@ namespace WPFComponent.Common
                 CultureInfo cultureInfo = new CultureInfo(cultureName, true);
                 Thread.CurrentThread.CurrentCulture = cultureInfo;
                 Thread.CurrentThread.CurrentUICulture = cultureInfo;
-                XmlTextReader textReader = new XmlTextReader(xamlFilePath);
-                // DTD processing is prohibited, so a resource file that declares a DTD fails to
-                // load and is logged.
-                textReader.DtdProcessing = DtdProcessing.Prohibit;
-                _resourceDic = XamlReader.Load(textReader) as ResourceDictionary;
+                using (XmlTextReader textReader = new XmlTextReader(xamlFilePath))
+                {
+                    // DTD processing is prohibited, so a resource file that declares a DTD fails to
+                    // load and is logged.
+                    textReader.DtdProcessing = DtdProcessing.Prohibit;
+                    _resourceDic = XamlReader.Load(textReader) as ResourceDictionary;
+                }
             }
             catch (Exception ex)
             {

@@ -27,6 +27,12 @@ namespace WPFComponent.Common
         [DllImport("user32.dll", EntryPoint = "GetWindowRect")]
         private static extern int GetWindowRect(IntPtr hwnd, out Rect lpRect);
         #endregion
+        #region user32.dll, GetSystemMetrics
+        private const int SM_CXSCREEN = 0;
+        private const int SM_CYSCREEN = 1;
+        [DllImport("user32.dll", EntryPoint = "GetSystemMetrics")]
+        private static extern int GetSystemMetrics(int nIndex);
+        #endregion
         #region user32.dll, EnableWindow
         public const int ENABLE = 1;
         public const int DISABLE = 0;
@@ -193,10 +199,8 @@ namespace WPFComponent.Common
             }
             while (parent != null)
             {
-                // Only the immediate base type is compared, so a type deriving from T indirectly,
-                // or T itself, is skipped. SetWPFOwnerWindow therefore only finds windows whose
-                // class derives directly from Window.
-                if (parent.GetType().BaseType != typeof(T))
+                // T itself and any type deriving from it, directly or not, match.
+                if (!(parent is T))
                 {
                     parent = System.Windows.LogicalTreeHelper.GetParent(parent);
                     continue;
@@ -377,12 +381,13 @@ namespace WPFComponent.Common
             // The return value is not checked; on failure parentRect stays all zeros and the
             // window is centred on the origin.
             GetWindowRect(parent, out parentRect);
-            // The parent centre is in screen pixels, but Left and Top are in device-independent
-            // units, so the result matches only at 96 DPI. For example, with a parent rect of
-            // 100..900 by 50..650, the centre is (500, 350), and a 400x300 window is placed at
-            // (300, 200).
-            int parentCenterX = (parentRect.Left + parentRect.Right) / 2;
-            int parentCenterY = (parentRect.Top + parentRect.Bottom) / 2;
+            // The parent centre is in screen pixels, and Left and Top are in device-independent
+            // units, so the centre is divided by the screen's pixels per unit. For example, at 96
+            // DPI with a parent rect of 100..900 by 50..650, the centre is (500, 350), and a
+            // 400x300 window is placed at (300, 200).
+            double scale = GetSystemMetrics(SM_CXSCREEN) / SystemParameters.PrimaryScreenWidth;
+            double parentCenterX = (parentRect.Left + parentRect.Right) / 2 / scale;
+            double parentCenterY = (parentRect.Top + parentRect.Bottom) / 2 / scale;
             wnd.WindowStartupLocation = WindowStartupLocation.Manual;
             // Width and Height must be set explicitly; NaN from auto-size would make these casts
             // meaningless.
@@ -399,10 +404,9 @@ namespace WPFComponent.Common
             int displayDPIY = 96;
             try
             {
-                // These are device-independent units, not raw pixels, so on scaled displays the
-                // bitmap is smaller than the physical screen.
-                displayWidth = (int)System.Windows.SystemParameters.PrimaryScreenWidth;
-                displayHeight = (int)System.Windows.SystemParameters.PrimaryScreenHeight;
+                // These are raw pixels, so on scaled displays the bitmap covers the physical screen.
+                displayWidth = GetSystemMetrics(SM_CXSCREEN);
+                displayHeight = GetSystemMetrics(SM_CYSCREEN);
             }
             catch (Exception e)
             {

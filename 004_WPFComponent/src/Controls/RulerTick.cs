@@ -158,9 +158,10 @@ namespace WPFComponent.Controls
 
             double prevDistance = 0;
             double nextDistance = 0;
-            // The list is cleared only when a scale unit is found, so an unsupported TimeScale
-            // leaves the previous ticks in place and returns false.
-            bool calcPrevNextTimeSuccessed = CalcPrevNextTime(ref prevTime, ref nextTime, ref prevDistance, ref nextDistance);
+            // The list is cleared only when ScaleWidth is positive and a scale unit is found, so a
+            // zero ScaleWidth or an unsupported TimeScale leaves the previous ticks in place and
+            // returns false.
+            bool calcPrevNextTimeSuccessed = _scaleWidth > 0 && CalcPrevNextTime(ref prevTime, ref nextTime, ref prevDistance, ref nextDistance);
             if (calcPrevNextTimeSuccessed)
             {
                 _offsetTimeList.Clear();
@@ -258,13 +259,9 @@ namespace WPFComponent.Controls
                 int dayStartTime = _timeScale.Days * index;
                 int dayNextTime = dayStartTime + _timeScale.Days;
 
-                DateTime centerTime = _videoTime;
-                // Day numbers start at 1, so a zero start means the day is below one scale step,
-                // and the previous tick is taken from the day before.
-                if (dayStartTime == 0)
-                {
-                    centerTime = _videoTime - new TimeSpan(1, 0,0,0);
-                }
+                // The previous tick is on the grid day. Day numbers start at 1, so a zero start
+                // means the day is below one scale step, and the grid day is the day before the 1st.
+                DateTime centerTime = _videoTime - new TimeSpan(_videoTime.Day - dayStartTime, 0, 0, 0);
 
                 prevTime = new DateTime(centerTime.Year, centerTime.Month, centerTime.Day, 0, 0, 0);
                 nextTime = prevTime + new TimeSpan(_timeScale.Days, 0, 0, 0);

@@ -123,9 +123,7 @@ namespace WPFComponent.Controls
 
             if (periodList.Count > 1)
             {
-                // The comparison truncates to whole seconds, so starts less than a second apart
-                // compare as equal and may keep any order.
-                periodList.Sort((u, v) => (int)((u.StartTime - v.StartTime).TotalSeconds));  //按开始时间排序
+                periodList.Sort((u, v) => u.StartTime.CompareTo(v.StartTime));  //按开始时间排序
 
                 // After each merge the list is changed, so the scan restarts. The loop ends once a
                 // full pass finds no overlapping neighbours.
@@ -142,10 +140,9 @@ namespace WPFComponent.Controls
                             {
                                 periodList.Remove(u);
                                 periodList.Remove(v);
-                                // The merged period is appended at the end, not at the position of
-                                // the pair, so the list is no longer sorted by start time after a
-                                // merge.
-                                periodList.Add(mergeList[0]);
+                                // The merged period takes the pair's place, so the list stays
+                                // sorted by start time after a merge.
+                                periodList.Insert(i, mergeList[0]);
                                 result = true;
                                 break;
                             }
@@ -275,20 +272,19 @@ namespace WPFComponent.Controls
                     TimePeriod timeBarRecord = period as TimePeriod;					
                     timeBarRecord.ResetRedrawStatus();
                 }
+            }
 
-                // This loop sits inside the camera loop, so the sum and overlap lists are reset
-                // once per camera, and not at all when there are no cameras.
-                foreach (TimePeriod period in _sumRecord.PeriodList)
-                {
-                    TimePeriod timeBarRecord = period as TimePeriod;
-                    timeBarRecord.ResetRedrawStatus();
-                }
+            // The sum and overlap lists are reset once, whatever the number of cameras.
+            foreach (TimePeriod period in _sumRecord.PeriodList)
+            {
+                TimePeriod timeBarRecord = period as TimePeriod;
+                timeBarRecord.ResetRedrawStatus();
+            }
 
-                foreach (TimePeriod period in _repeatPeriodList)
-                {
-                    TimePeriod timeBarRecord = period as TimePeriod;
-                    timeBarRecord.ResetRedrawStatus();
-                }
+            foreach (TimePeriod period in _repeatPeriodList)
+            {
+                TimePeriod timeBarRecord = period as TimePeriod;
+                timeBarRecord.ResetRedrawStatus();
             }
         }
 

@@ -36,7 +36,7 @@ namespace WPFComponent.Extension
                 while ((source != null) && (source.GetType() != typeof(T)))
                 {
                     // A Run is not a Visual, so GetParent would throw. Its logical parent is taken
-                    // first, and one enclosing Span is skipped.
+                    // first, one enclosing Span is skipped, and the result is type-checked.
                     if (source is Run)
                     {
                         source = ((Run)source).Parent;
@@ -44,6 +44,7 @@ namespace WPFComponent.Extension
                         {
                             source = ((Span)source).Parent;
                         }
+                        continue;
                     }
 
                     source = VisualTreeHelper.GetParent(source);

@@ -116,8 +116,7 @@ namespace WPFComponent.Playback
         #region Public Properties
 
         /// <summary>
-        /// This reads and writes the inner checkbox directly and does not go through
-        /// UpdateRectBackground.
+        /// This reads and writes the inner checkbox directly; a write redraws the background.
         /// </summary>
         public bool? IsChecked
         {
@@ -128,6 +127,7 @@ namespace WPFComponent.Playback
             set
             {
                 this.InternalCheckBox.IsChecked = value;
+                this.UpdateRectBackground();
             }
         }
 
@@ -266,6 +266,8 @@ namespace WPFComponent.Playback
                 // Only the top 24x24 tile is cut from this image, so it needs to be at least
                 // 24x24.
                 cb.HalfCheckedNormalBrush.Viewbox = new Rect(0.0, 0.0, 24.0, 24.0);
+
+                cb.UpdateRectBackground();
             }
         }
         #endregion
@@ -480,11 +482,12 @@ namespace WPFComponent.Playback
         /// <summary>
         /// Click comes after the inner checkbox has toggled IsChecked, so the redraw uses the new
         /// state. By this point the preview button-up has already cleared _isPressed, so the hover
-        /// or normal tile is chosen rather than pressed.
+        /// or normal tile is chosen rather than pressed. The control's own Click is raised after.
         /// </summary>
         private void InternalCheckBox_Click(object sender, RoutedEventArgs e)
         {
             this.UpdateRectBackground();
+            this.RaiseEvent(new RoutedEventArgs(InternalCheckBoxClickEvent, this));
         }
         #endregion
 

@@ -150,6 +150,7 @@ namespace WPFComponent.Petrel.VSSClient
         {
             CheckedGroupList.Remove(group);
             ResortCheckedGroupList();
+            RefreshUpDownButton();
 
             IEnumerable<Group> q = from v in AllGroupList
                                    where v.ID == @group.ID

@@ -38,8 +38,8 @@ namespace WPFComponent.Petrel.VSSClient {
             {
                 throw new InvalidOperationException("容器的高度宽度必须为确定值");
             }
-            // The five square modes share ArrangeXX, which derives the grid from the child count
-            // rather than from the mode. Unknown modes fall back to it as well.
+            // The five square modes share ArrangeXX, which derives the grid from the mode. Unknown
+            // modes fall back to it as well and get a single tile.
             switch (ScreenListMode) {
                 case ScreenListMode.Mode1X1:
                 case ScreenListMode.Mode2X2:
@@ -93,21 +93,21 @@ namespace WPFComponent.Petrel.VSSClient {
         /// </summary>
         /// <param name="finalSize"></param>
         private void ArrangeXX(Size finalSize) {
-            // Column and row count both come from the child count: 4, 9, 16 and 25 give 2 to 5.
-            // Any other count gives 1, so every child gets the full size and each one after the
-            // first lies one full height further down. With no children nothing is arranged.
+            // Column and row count both come from the mode: 2X2 to 5X5 give 2 to 5, and any other
+            // mode gives 1. Children beyond the grid continue in rows below the panel's area.
+            // With no children nothing is arranged.
             if (this.Children.Count > 0) {
                 int xSpanCount = 1;
-                if (this.Children.Count == 4) {
+                if (this.ScreenListMode == ScreenListMode.Mode2X2) {
                     xSpanCount = 2;
                 }
-                else if (this.Children.Count == 9) {
+                else if (this.ScreenListMode == ScreenListMode.Mode3X3) {
                     xSpanCount = 3;
                 }
-                else if (this.Children.Count == 16) {
+                else if (this.ScreenListMode == ScreenListMode.Mode4X4) {
                     xSpanCount = 4;
                 }
-                else if (this.Children.Count == 25) {
+                else if (this.ScreenListMode == ScreenListMode.Mode5X5) {
                     xSpanCount = 5;
                 }
 
