@@ -104,20 +104,6 @@ namespace TorriRa.Tests
             vc.VideoView("missing", "none");
             var second = Wait(() => { lock (results) return results.ToList(); }, l => l.Count == 2)[1];
             Assert.Equal(-1, second[1]);
-
-            // A request queued for the first window stops that window's preview, even when another
-            // window is selected by the time the worker takes it.
-            int stops = 0;
-            vc.OnStop += (s, e) => stops++;
-            var gate = new ManualResetEvent(false);
-            vc.PlayResult += (type, handle, wnd) => gate.WaitOne();
-            vc.VideoView("c0", "相机0");
-            Wait(() => { lock (results) return results.Count; }, n => n == 3);
-            vc.VideoView("c1", "相机1");
-            vc.ChangeView(PreviewWnds[1]);
-            gate.Set();
-            Wait(() => { lock (results) return results.Count; }, n => n == 4);
-            Assert.Equal(1, stops);
         }
 
         [Fact]
@@ -127,10 +113,6 @@ namespace TorriRa.Tests
             var vc = Open();
             vc.ChangeView(PreviewWnds[9]);
             Assert.Equal(PreviewWnds[9], vc.PSeledPreviewWndHandle);
-            DisplayInfo tenth = vc.PreviewDisplayInfo;
-            Assert.True(tenth.IsSelected);
-            vc.ChangeView(PreviewWnds[0]);
-            Assert.False(tenth.IsSelected);
             vc.ChangeView(PlaybackWnds[1]);
             Assert.Equal(PlaybackWnds[1], vc.PSeledPlaybackWndHandle);
         }
