@@ -19,10 +19,6 @@ namespace WPFComponent
         }
         #endregion
         #region public method
-        public GridViewColumn()
-		{
-		}
-
         /// <summary>
         /// Every Width change is clamped here, so clamping also happens when the user drags the
         /// column header, and no outside subscription keeps the column alive.
@@ -32,16 +28,11 @@ namespace WPFComponent
             base.OnPropertyChanged(e);
             if (e.Property == System.Windows.Controls.GridViewColumn.WidthProperty)
             {
-                GridColumnWidthChanged(this, EventArgs.Empty);
+                this.SetRangeColumnToBounds();
             }
         }
         #endregion
         #region private method
-        private void GridColumnWidthChanged(object sender, EventArgs e)
-        {
-            this.SetRangeColumnToBounds();
-        }
-
         /// <summary>
         /// 设置列宽调整的最大值和最小值
         /// </summary>
