@@ -8,7 +8,7 @@ namespace AppCamera
         /// Matching is exact and case-sensitive on the Chinese vendor name; an unknown or null name
         /// falls through and yields null, so callers must check before use.
         /// </summary>
-        public static ICamera CreateVoucherProvider(string strname)
+        public static ICamera CreateCamera(string strname)
         {
             switch (strname)
             {

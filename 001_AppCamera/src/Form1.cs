@@ -148,11 +148,10 @@ namespace AppCamera
             t.Start();
         }
 
-        private void ProcessCameraVideo(object param)
+        private void ProcessCameraVideo(HKCamera pCamera)
         {
             try
             {
-                HKCamera pCamera = param as HKCamera;
                 // LoadControl calls this on the UI thread, so the tile is added at once; a posted
                 // call would add it after the login thread may have run.
                 if (this.InvokeRequired)
