@@ -40,9 +40,6 @@ namespace TorriRa
 
         #endregion
 
-        public delegate void Action();
-        public delegate void HkTest();
-
         #region
 
         #region Define the initialization parameters
@@ -175,7 +172,7 @@ namespace TorriRa
 
         #endregion
 
-        #region GUI glagol
+        #region GUI selection
 
         private IntPtr _pLastPreviewWndHandle;
 
@@ -231,14 +228,14 @@ namespace TorriRa
         private DelegateDef.EventCallBack _OnEvent = null; 		//Event callback function
         private DelegateDef.ResourseStatusChgCallBack _OnStatus = null; //Device status change callback function
 
-        private DelegateDef.StreamCallBack _OnPreviewStreamCallBack = null; 		//Preview callback function callback function
-        private DelegateDef.StreamCallBack _OnPlaybackStreamCallBack = null; 		//Playback Callback Function Callback Function
+        private DelegateDef.StreamCallBack _OnPreviewStreamCallBack = null; 		//Preview stream callback function
+        private DelegateDef.StreamCallBack _OnPlaybackStreamCallBack = null; 		//Playback stream callback function
 
-        private DelegateDef.DecodedDataCallBack _OnPreviewDecodedDataCallBack = null; 	//Preview object callback function
-        private DelegateDef.DecodedDataCallBack _OnPlaybackDecodedDataCallBack = null;	//Playback target callback function
+        private DelegateDef.DecodedDataCallBack _OnPreviewDecodedDataCallBack = null; 	//Preview decoded data callback function
+        private DelegateDef.DecodedDataCallBack _OnPlaybackDecodedDataCallBack = null;	//Playback decoded data callback function
 
-        private DelegateDef.PlayMsgCallBack _OnPreviewMsgCallBack = null; 		//Preview message callback function callback function
-        private DelegateDef.PlayMsgCallBack _OnPlaybackMsgCallBack = null;  		//Playback message callback function callback function
+        private DelegateDef.PlayMsgCallBack _OnPreviewMsgCallBack = null; 		//Preview message callback function
+        private DelegateDef.PlayMsgCallBack _OnPlaybackMsgCallBack = null;  		//Playback message callback function
 
         private Thread _worker;
 
@@ -1088,8 +1085,7 @@ namespace TorriRa
                     return;
             }
 
-            HkTest inf = () => InsertOperLogInfo("OnPreviewMsgCallBack", szMsg, 0);
-            inf.Invoke();
+            InsertOperLogInfo("OnPreviewMsgCallBack", szMsg, 0);
             if (1 == iMsg)
             {
                 UpdateVideoDetail(iPlayHandle, EnumDef.enPlayType.PLAY_TYPE_PREVIEW, true);
@@ -1115,8 +1111,7 @@ namespace TorriRa
                     return;
             }
 
-            HkTest inf = () => InsertOperLogInfo("OnPlaybackMsgCallBack", szMsg, 0);
-            inf.Invoke();
+            InsertOperLogInfo("OnPlaybackMsgCallBack", szMsg, 0);
             if (1 == iMsg)
             {
                 UpdateVideoDetail(iPlayHandle, EnumDef.enPlayType.PLAY_TYPE_PLAYBACK, true);
@@ -1139,7 +1134,7 @@ namespace TorriRa
             // not hold up other threads waiting on the dictionaries.
             BindClassDef.DisplayInfo _disPlayInfo = GetVideoDetailInfo(iPlayHandle, playType);
             if (!IsDisposed)
-                new HkTest(() =>
+                new Action(() =>
                 {
                     if (EnumDef.enPlayType.PLAY_TYPE_PREVIEW == playType)
                     {
@@ -1240,15 +1235,12 @@ namespace TorriRa
             BindClassDef.VideoDetailParam tmp = obj as BindClassDef.VideoDetailParam;
             if (null != tmp)
             {
-                Action action = null;
-
                 // Waits 3000 ms for preview or 5000 ms for playback before asking again, giving
                 // the stream time to report its picture size.
                 Thread.Sleep((EnumDef.enPlayType.PLAY_TYPE_PREVIEW == tmp.PlayType) ? 3000 : 5000);
                 if (!IsDisposed)
                 {
-                    if (null == action) action = () => InsertOperLogInfo("UpdateVideoDetailThread", "再次尝试查询视频详情信息", 0);
-                    new HkTest(action).Invoke();
+                    InsertOperLogInfo("UpdateVideoDetailThread", "再次尝试查询视频详情信息", 0);
                 }
                 // Called without bNeedTry, so a failed detail query is retried at most once per
                 // play start.
@@ -1337,8 +1329,7 @@ namespace TorriRa
             // at a time and in order. A request after a window change starts its own thread.
             if (_pSeledPreviewWndHandle != IntPtr.Zero && _pSeledPreviewWndHandle == _pLastPreviewWndHandle)
             {
-                Action act = () => EnqueueTask(threadParam);
-                new HkTest(act).Invoke();
+                EnqueueTask(threadParam);
             }
 
             else
@@ -1549,7 +1540,7 @@ namespace TorriRa
 
             IntPtr pSeledWndHandle = threadParam.pSeledWndHandle;
             bool bPrevewModel = (EnumDef.enPlayType.PLAY_TYPE_PREVIEW == threadParam.playType);
-            new HkTest(() => CloseLastPlaySound(bPrevewModel)).Invoke();
+            CloseLastPlaySound(bPrevewModel);
 
             int iStartTime = 0;
             int iWasteTime = 0;
@@ -1563,23 +1554,23 @@ namespace TorriRa
             {
                 if (EnumDef.enPlayType.PLAY_TYPE_PREVIEW == threadParam.playType)
                 {
-                    new HkTest(() => PreviewDisplayInfo = new BindClassDef.DisplayInfo()
+                    PreviewDisplayInfo = new BindClassDef.DisplayInfo()
                     {
                         CameraUuid = threadParam.szParam1,
                         CameraName = threadParam.szParam2,
                         DeviceUuid = threadParam.szParam3,
                         DeviceName = threadParam.szParam4
-                    }).Invoke();
+                    };
                 }
                 else if (EnumDef.enPlayType.PLAY_TYPE_PLAYBACK == threadParam.playType)
                 {
-                    new HkTest(() => PlaybackDisplayInfo = new BindClassDef.DisplayInfo()
+                    PlaybackDisplayInfo = new BindClassDef.DisplayInfo()
                     {
                         CameraUuid = threadParam.szParam1,
                         CameraName = threadParam.szParam2,
                         DeviceUuid = threadParam.szParam3,
                         DeviceName = threadParam.szParam4
-                    }).Invoke();
+                    };
                 }
                 return;
             }
@@ -1646,7 +1637,7 @@ namespace TorriRa
                     Console.WriteLine(playLog);
                 }
 
-                new HkTest(() => PreviewDisplayInfo = _disPlayInfo).Invoke();
+                PreviewDisplayInfo = _disPlayInfo;
                 UpdateDisPlayInfo(_disPlayInfo, pSeledWndHandle, true);
 
                 // Raised on success and on failure alike. The second argument is -1 when the
@@ -1685,7 +1676,7 @@ namespace TorriRa
                             DeviceUuid = threadParam.szParam3,
                             DeviceName = threadParam.szParam4
                         };
-                        new HkTest(() => PlaybackDisplayInfo = _dis).Invoke();
+                        PlaybackDisplayInfo = _dis;
                         UpdateDisPlayInfo(_dis, pSeledWndHandle, false);
                         return;
                     }
@@ -1701,7 +1692,7 @@ namespace TorriRa
                         DeviceUuid = threadParam.szParam3,
                         DeviceName = threadParam.szParam4
                     };
-                    new HkTest(() => PlaybackDisplayInfo = _dis).Invoke();
+                    PlaybackDisplayInfo = _dis;
                     UpdateDisPlayInfo(_dis, pSeledWndHandle, false);
                     return;
                 }
@@ -1709,7 +1700,7 @@ namespace TorriRa
                 _disPlayInfo.RecPlanList = recList;
                 // Only the first plan's location is used for the search.
                 EnumDef.recLocationType enRecType = (EnumDef.recLocationType)recList[0].Id;
-                new HkTest(() =>
+                new Action(() =>
                 {
                     RecPlan = recList;
                     if (null != _VideoRecPlan)
@@ -1733,7 +1724,7 @@ namespace TorriRa
                         Location = _valueConvertor.RecordLocationConvert(enRecType),
                         RecPlanList = recList
                     };
-                    new HkTest(() =>
+                    new Action(() =>
                     {
                         PlaybackDisplayInfo = _dis;
                         RecSegment = new List<BindClassDef.CommonDef>();
@@ -1745,7 +1736,7 @@ namespace TorriRa
                 int iPlayHandle = btn_StartPlayback(threadParam.szParam1, iQryHandle, pSeledWndHandle);
                 if (iPlayHandle < 0)
                 {
-                    new HkTest(() => RecSegment = new List<BindClassDef.CommonDef>()).Invoke();
+                    RecSegment = new List<BindClassDef.CommonDef>();
                 }
 
                 // Segments are published even when playback failed to start, so the list can still
@@ -1762,7 +1753,7 @@ namespace TorriRa
                 _disPlayInfo.DeviceName = threadParam.szParam4;
                 _disPlayInfo.RecSegmentList = recSegmentList;
                 _disPlayInfo.QryRecHandle = iQryHandle;
-                _disPlayInfo.IsPlay = iPlayHandle < 0 ? false : true;
+                _disPlayInfo.IsPlay = iPlayHandle >= 0;
                 _disPlayInfo.PlayHandle = iPlayHandle;
                 _disPlayInfo.LastSeledWndHande = _pSeledPlaybackWndHandle;
                 _disPlayInfo.Location = _valueConvertor.RecordLocationConvert(enRecType);
@@ -1770,7 +1761,7 @@ namespace TorriRa
                 // new play and query handles.
                 UpdateDisPlayInfo(_disPlayInfo, pSeledWndHandle, false);
 
-                new HkTest(() => PlaybackDisplayInfo = _disPlayInfo).Invoke();
+                PlaybackDisplayInfo = _disPlayInfo;
             }
         }
 
@@ -1869,7 +1860,7 @@ namespace TorriRa
                             UpdateTalkInfo(szDeviceUuid);
                             UpdateDeviceSnapInfo();
                         };
-                        new HkTest(act).Invoke();
+                        act();
                     }
                     else
                     {
@@ -1889,8 +1880,7 @@ namespace TorriRa
                 // window.
                 _disPlayInfo = _previewInfoDic[threadParam.pSeledWndHandle];
 
-                Action act0 = () => PreviewDisplayInfo = _disPlayInfo;
-                new HkTest(act0).Invoke();
+                PreviewDisplayInfo = _disPlayInfo;
                 _wrPreviewLock.ReleaseWriterLock();
             }
             else
@@ -2056,7 +2046,7 @@ namespace TorriRa
                     int playHandle = btn_StartPlayback(_disPlayInfo.CameraUuid, _disPlayInfo.QryRecHandle,
                                                        threadParam.pSeledWndHandle);
                     _disPlayInfo.PlayHandle = playHandle;
-                    _disPlayInfo.IsPlay = playHandle < 0 ? false : true;
+                    _disPlayInfo.IsPlay = playHandle >= 0;
                     // Resolution and frame rate are cleared so no values from the old stream are
                     // shown. The play-start message later fills them in through UpdateVideoDetail.
                     if (playHandle > -1)
@@ -2065,8 +2055,7 @@ namespace TorriRa
                         _disPlayInfo.FrameRate = "";
                     }
 
-                    Action act0 = () => PlaybackDisplayInfo = _disPlayInfo;
-                    new HkTest(act0).Invoke();
+                    PlaybackDisplayInfo = _disPlayInfo;
 
                     UpdateDisPlayInfo(_disPlayInfo, threadParam.pSeledWndHandle, false);
 
@@ -2111,10 +2100,6 @@ namespace TorriRa
                             if (_playbackInfoDic.ContainsKey(pSeledWndHandle))
                             {
                                 BindClassDef.DisplayInfo _disPlayInfo = null;
-                                Action act = () => PlaybackDisplayInfo = _disPlayInfo;
-                                // The closure above captures the variable _disPlayInfo, not its
-                                // null value. It therefore publishes the entry assigned just
-                                // before Invoke.
                                 if (_playbackInfoDic[pSeledWndHandle].IsLastAutoPtzStart)
                                 {
                                     btn_PtzControl(_playbackInfoDic[pSeledWndHandle].CameraUuid,
@@ -2128,10 +2113,9 @@ namespace TorriRa
                                 _playbackInfoDic[pSeledWndHandle].FrameRate = "";
                                 _playbackInfoDic[pSeledWndHandle].Resolution = "";
                                 _disPlayInfo = _playbackInfoDic[pSeledWndHandle];
-                                new HkTest(act).Invoke();
+                                PlaybackDisplayInfo = _disPlayInfo;
                             }
                             _wrPlaybackLock.ReleaseWriterLock();
-                            new HkTest(() => { }).Invoke();
                         }
                     }
                     break;
@@ -2431,8 +2415,7 @@ namespace TorriRa
                         // stream and handle data of the stopped preview.
                         BindClassDef.DisplayInfo tmpInfo = new BindClassDef.DisplayInfo();
                         _previewInfoDic[pSeledWndHandle] = tmpInfo;
-                        Action act = () => PreviewDisplayInfo = tmpInfo;
-                        new HkTest(act).Invoke();
+                        PreviewDisplayInfo = tmpInfo;
 
                         // OnStop handlers run while the preview write lock is held. A handler must
                         // not wait on another thread that needs that lock.
@@ -2478,7 +2461,7 @@ namespace TorriRa
                 iWasteTime = Environment.TickCount - iStartTime;
 
                 szOperInfo = _valueConvertor.StreamTraceTypeConvert(enStreamTraceType);
-                Success = ((enStreamTraceType == EnumDef.enStreamTraceType.TRACE_ERROR) ? false : true);
+                Success = (enStreamTraceType != EnumDef.enStreamTraceType.TRACE_ERROR);
                 InsertOperLogInfo("ISMS_GetStreamTraceType",
                     string.Format("获取取流路径{0}，耗时{1}毫秒", Success ? "成功" : "失败", iWasteTime),
                     Success ? 0 : InterfaceDef.ISMS_GetLastError());
@@ -2495,7 +2478,7 @@ namespace TorriRa
                 iWasteTime = Environment.TickCount - iStartTime;
 
                 szOperInfo = _valueConvertor.StreamTypeConvert(enStreamType);
-                Success = ((enStreamType == EnumDef.streamType.TYPE_ERROR_STREAM) ? false : true);
+                Success = (enStreamType != EnumDef.streamType.TYPE_ERROR_STREAM);
                 InsertOperLogInfo("ISMS_GetStreamType",
                     string.Format("获取主子码流类型{0}，耗时{1}毫秒", Success ? "成功" : "失败", iWasteTime),
                     Success ? 0 : InterfaceDef.ISMS_GetLastError());
@@ -2580,8 +2563,6 @@ namespace TorriRa
         //Insert operation log
         private void InsertOperLogInfo(string szOperer, string szDesc, int iErr)
         {
-            if (!IsDisposed)
-                new HkTest(() => { }).Invoke();
         }
 
         #endregion
