@@ -53,13 +53,13 @@ internal partial class Module1
     }
 
     //字符转字符串
-    internal static unsafe string jv(char* pText, int nLen)
+    internal static unsafe string ToManagedString(char* pText, int nLen)
     {
         return new string(pText, 0, nLen);
     }
 
     //字符串连同结束符写入本地缓冲区，缓冲区由调用方保证足够大
-    internal static unsafe void mq(string text, char* pBuffer)
+    internal static unsafe void CopyToBuffer(string text, char* pBuffer)
     {
         if (text == null)
         {
@@ -77,24 +77,14 @@ internal partial class Module1
     #region 颜色和图片
 
     //COLORREF(0x00BBGGRR) 转 Color，忽略最高字节
-    internal static Color to(uint crColor)
+    internal static Color ToColor(uint crColor)
     {
         return Color.FromRgb((byte)(crColor & 0xFF), (byte)((crColor >> 8) & 0xFF), (byte)((crColor >> 16) & 0xFF));
     }
 
-    internal static SolidColorBrush jx(uint crColor)
-    {
-        return new SolidColorBrush(to(crColor));
-    }
-
     internal static SolidColorBrush GetColorFromUIntIgnoreAlpha(uint crColor)
     {
-        return jx(crColor);
-    }
-
-    internal static unsafe BitmapSource jw(HBITMAP__* hBitmap, int nImageType)
-    {
-        return ToWPFBitmap(hBitmap, nImageType);
+        return new SolidColorBrush(ToColor(crColor));
     }
 
     /// <summary>
@@ -138,7 +128,7 @@ internal partial class Module1
         {
             pEnd++;
         }
-        camera.Name = jv(pCamera->szName, (int)(pEnd - pCamera->szName));
+        camera.Name = ToManagedString(pCamera->szName, (int)(pEnd - pCamera->szName));
         return camera;
     }
 

@@ -1,7 +1,7 @@
 // The native playback classes and structures that Module1's functions receive, as unsafe structs
 // with the fields those functions read. Each native class starts with its vtable slot, so its
 // handles sit at fixed offsets from 4 on; the layouts are explicit so the offsets hold on any
-// platform, the raw reads in Module1.2.cs included.
+// platform, the raw reads in Module1.Controls.cs included.
 using System.Runtime.InteropServices;
 
 public struct HWND__
@@ -99,7 +99,7 @@ public unsafe struct _CameraRecord
     public _CameraMenuList* pMenuList;
 }
 
-//树节点，Module1.2.cs 按偏移读写，数组步长 1044
+//树节点，Module1.Controls.cs 按偏移读写，数组步长 1044
 [StructLayout(LayoutKind.Explicit, Size = 1044)]
 public unsafe struct _stNodeInfo
 {

@@ -7,7 +7,7 @@ internal partial class Module1
 {
     // 功能: 设置播放按钮使能状态
     // 参数:CMainToolbar实例指针,使能1:使能,0:禁用
-    internal static unsafe void qa(Playback.CMainToolbarWPF* e, int nEnabled)
+    internal static unsafe void SetPlayEnabled(Playback.CMainToolbarWPF* e, int nEnabled)
     {
         // The main toolbar is found through h; a null handle makes the call do nothing.
         HWND__* hWnd = (HWND__*)e->h;
@@ -39,7 +39,7 @@ internal partial class Module1
     /// <summary>
     /// Converts a NUL-terminated narrow string in the system ANSI code page to a managed string.
     /// </summary>
-    internal static unsafe string qb(sbyte* szText, int iLen)
+    internal static unsafe string ToManagedString(sbyte* szText, int iLen)
     {
         string result = string.Empty;
         // With a source length of -1 and no output buffer, the call returns the needed size in
@@ -81,8 +81,8 @@ internal partial class Module1
                 while (*ptr != 0);
             }
 
-            result = jv(ptr2, (int)(ptr - ptr2));
-            // The buffer is freed as soon as jv returns, so the string kept in result must not
+            result = ToManagedString(ptr2, (int)(ptr - ptr2));
+            // The buffer is freed as soon as ToManagedString returns, so the string kept in result must not
             // refer to it.
             delete(ptr2);
         }
@@ -94,14 +94,14 @@ internal partial class Module1
     /// Copies hProc and hOwner from source into e and returns e, in the manner of a copy
     /// assignment. No other field of e is touched.
     /// </summary>
-    internal static unsafe Playback.CPlayTipWndWPF* qd(Playback.CPlayTipWndWPF* e, Playback.CPlayTipWndWPF* source)
+    internal static unsafe Playback.CPlayTipWndWPF* Assign(Playback.CPlayTipWndWPF* e, Playback.CPlayTipWndWPF* source)
     {
         e->hProc = source->hProc;
         e->hOwner = source->hOwner;
         return e;
     }
 
-    internal static unsafe void qh(Playback.CPlayTipWndWPF* e, char* wszText)
+    internal static unsafe void SetText(Playback.CPlayTipWndWPF* e, char* wszText)
     {
         // The tip window's WPF content is found through hOwner, not h. A null hOwner makes the
         // call do nothing.
@@ -131,13 +131,13 @@ internal partial class Module1
                 while (*ptr2 != 0);
             }
 
-            text = jv(wszText, (int)(ptr2 - wszText));
+            text = ToManagedString(wszText, (int)(ptr2 - wszText));
         }
     
         ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).SetText(text);
     }
 
-    internal static unsafe void qi(Playback.CPlayTipWndWPF* e, sbyte* szText)
+    internal static unsafe void SetText(Playback.CPlayTipWndWPF* e, sbyte* szText)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -152,7 +152,7 @@ internal partial class Module1
         }
 
         string text = string.Empty;
-        // A null pointer leaves the text empty and never reaches qb.
+        // A null pointer leaves the text empty and never reaches ToManagedString.
         if (szText != null)
         {
             sbyte* ptr = szText;
@@ -166,13 +166,13 @@ internal partial class Module1
             }
 
             int value = (int)(ptr - szText);
-            text = qb(szText, value);
+            text = ToManagedString(szText, value);
         }
 
         ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).SetText(text);
     }
 
-    internal static unsafe void qj(Playback.CPlayTipWndWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static unsafe void ShowReplayButton(Playback.CPlayTipWndWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -201,7 +201,7 @@ internal partial class Module1
         ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).ShowReplayButton(visibility2);
     }
 
-    internal static unsafe void qk(Playback.CPlayTipWndWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static unsafe void ShowCloseButton(Playback.CPlayTipWndWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -233,7 +233,7 @@ internal partial class Module1
     /// <summary>
     /// hWnd is passed through unchanged; a null handle becomes IntPtr.Zero.
     /// </summary>
-    internal static unsafe void ql(Playback.CPlayTipWndWPF* e, HWND__* hWnd)
+    internal static unsafe void SetMessageReceiver(Playback.CPlayTipWndWPF* e, HWND__* hWnd)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -253,14 +253,14 @@ internal partial class Module1
     /// <summary>
     /// Copies h and hOwner and returns e so calls can be chained like an assignment.
     /// </summary>
-    internal static unsafe Playback.CSingleToolbarWPF* qn(Playback.CSingleToolbarWPF* e, Playback.CSingleToolbarWPF* source)
+    internal static unsafe Playback.CSingleToolbarWPF* Assign(Playback.CSingleToolbarWPF* e, Playback.CSingleToolbarWPF* source)
     {
         e->h = source->h;
         e->hOwner = source->hOwner;
         return e;
     }
 
-    internal static unsafe void qr(Playback.CSingleToolbarWPF* e, HWND__* hWnd)
+    internal static unsafe void SetMessageReceiver(Playback.CSingleToolbarWPF* e, HWND__* hWnd)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -279,7 +279,7 @@ internal partial class Module1
         ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).SetMessageReceiver((IntPtr)(void*)hWnd);
     }
 
-    internal static unsafe void qs(Playback.CSingleToolbarWPF* e, int nChecked)
+    internal static unsafe void SetPlayChecked(Playback.CSingleToolbarWPF* e, int nChecked)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -308,7 +308,7 @@ internal partial class Module1
         singleToolbar.SetCheckBoxValue(2, flag);
     }
 
-    internal static unsafe void qt(Playback.CSingleToolbarWPF* e, int nEnabled)
+    internal static unsafe void SetPlayEnabled(Playback.CSingleToolbarWPF* e, int nEnabled)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -326,7 +326,7 @@ internal partial class Module1
         singleToolbar.EnabledObject(2, nEnabled == 1);
     }
 
-    internal static unsafe void qu(Playback.CSingleToolbarWPF* e, Playback.PBTB_PLAY_STATE* tbState)
+    internal static unsafe void SetToolbarState(Playback.CSingleToolbarWPF* e, Playback.PBTB_PLAY_STATE* tbState)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -340,7 +340,7 @@ internal partial class Module1
             return;
         }
     
-        WPFComponent.Playback.SingleToolbar fullScreenToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
         WPFComponent.Playback.PBTB_PLAY_STATE playState = new WPFComponent.Playback.PBTB_PLAY_STATE();
         playState.bOccupied = tbState->bOccupied != 0;
         playState.bPlaying = tbState->bPlaying != 0;
@@ -350,10 +350,10 @@ internal partial class Module1
         playState.bBackward = tbState->bBackward != 0;
         playState.bPaused = tbState->bPaused != 0;
         playState.nSpeed = tbState->nSpeed;
-        fullScreenToolbar.SetToolbarState(playState);
+        singleToolbar.SetToolbarState(playState);
     }
 
-    internal static unsafe void qv(Playback.CSingleToolbarWPF* e, int ID, char* wszGraphic, char* wszTooltip)
+    internal static unsafe void AddButtonOneGraphic(Playback.CSingleToolbarWPF* e, int ID, char* wszGraphic, char* wszTooltip)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -382,7 +382,7 @@ internal partial class Module1
                 while (*ptr2 != 0);
             }
 
-            text = jv(wszGraphic, (int)(ptr2 - wszGraphic));
+            text = ToManagedString(wszGraphic, (int)(ptr2 - wszGraphic));
         }
     
         string text2 = string.Empty;
@@ -398,13 +398,13 @@ internal partial class Module1
                 while (*ptr2 != 0);
             }
 
-            text2 = jv(wszTooltip, (int)(ptr2 - wszTooltip));
+            text2 = ToManagedString(wszTooltip, (int)(ptr2 - wszTooltip));
         }
     
         ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).AddButtonOneGraphic(ID, text, text2);
     }
 
-    internal static unsafe void qw(Playback.CSingleToolbarWPF* e, double dWidth)
+    internal static unsafe void ArrangeButton(Playback.CSingleToolbarWPF* e, double dWidth)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -421,7 +421,7 @@ internal partial class Module1
         ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).ArrangeButton(dWidth);
     }
 
-    internal static unsafe void qx(Playback.CSingleToolbarWPF* e, int ID, char* wszToolTip)
+    internal static unsafe void AddVolumeCheckBox(Playback.CSingleToolbarWPF* e, int ID, char* wszToolTip)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -435,7 +435,7 @@ internal partial class Module1
             return;
         }
 
-        WPFComponent.Playback.SingleToolbar volumeToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
         string text = string.Empty;
         if (wszToolTip != null)
         {
@@ -449,17 +449,17 @@ internal partial class Module1
                 while (*ptr2 != 0);
             }
 
-            text = jv(wszToolTip, (int)(ptr2 - wszToolTip));
+            text = ToManagedString(wszToolTip, (int)(ptr2 - wszToolTip));
         }
 
-        volumeToolbar.AddVolumeCheckBox(ID, text);
+        singleToolbar.AddVolumeCheckBox(ID, text);
     }
 
     /// <summary>
     /// This overload also passes the range and starting value unchanged. No check that Minimum ≤
     /// Value ≤ Maximum is made here.
     /// </summary>
-    internal static unsafe void qx(Playback.CSingleToolbarWPF* e, int ID, char* wszToolTip, double Maximum, double Minimum, double Value)
+    internal static unsafe void AddVolumeCheckBox(Playback.CSingleToolbarWPF* e, int ID, char* wszToolTip, double Maximum, double Minimum, double Value)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -473,7 +473,7 @@ internal partial class Module1
             return;
         }
 
-        WPFComponent.Playback.SingleToolbar volumeToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
         string text = string.Empty;
         if (wszToolTip != null)
         {
@@ -487,13 +487,13 @@ internal partial class Module1
                 while (*ptr2 != 0);
             }
 
-            text = jv(wszToolTip, (int)(ptr2 - wszToolTip));
+            text = ToManagedString(wszToolTip, (int)(ptr2 - wszToolTip));
         }
 
-        volumeToolbar.AddVolumeCheckBox(ID, text, Maximum, Minimum, Value);
+        singleToolbar.AddVolumeCheckBox(ID, text, Maximum, Minimum, Value);
     }
 
-    internal static unsafe void qy(Playback.CSingleToolbarWPF* e, int ID, char* wszCheckedGraphic, char* wszUncheckedGraphic, char* wszCheckedTooltip, char* wszUncheckedTooltip, int nChecked)
+    internal static unsafe void AddCheckBoxTwoGraphic(Playback.CSingleToolbarWPF* e, int ID, char* wszCheckedGraphic, char* wszUncheckedGraphic, char* wszCheckedTooltip, char* wszUncheckedTooltip, int nChecked)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -507,7 +507,7 @@ internal partial class Module1
             return;
         }
 
-        WPFComponent.Playback.SingleToolbar cUVolumeToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
         string text = string.Empty;
         // Each of the four strings falls back to empty independently when its pointer is null.
         if (wszCheckedGraphic != null)
@@ -522,7 +522,7 @@ internal partial class Module1
                 while (*ptr2 != 0);
             }
 
-            text = jv(wszCheckedGraphic, (int)(ptr2 - wszCheckedGraphic));
+            text = ToManagedString(wszCheckedGraphic, (int)(ptr2 - wszCheckedGraphic));
         }
     
         string text2 = string.Empty;
@@ -538,7 +538,7 @@ internal partial class Module1
                 while (*ptr2 != 0);
             }
 
-            text2 = jv(wszUncheckedGraphic, (int)(ptr2 - wszUncheckedGraphic));
+            text2 = ToManagedString(wszUncheckedGraphic, (int)(ptr2 - wszUncheckedGraphic));
         }
     
         string text3 = string.Empty;
@@ -554,7 +554,7 @@ internal partial class Module1
                 while (*ptr2 != 0);
             }
 
-            text3 = jv(wszCheckedTooltip, (int)(ptr2 - wszCheckedTooltip));
+            text3 = ToManagedString(wszCheckedTooltip, (int)(ptr2 - wszCheckedTooltip));
         }
     
         string text4 = string.Empty;
@@ -570,7 +570,7 @@ internal partial class Module1
                 while (*ptr2 != 0);
             }
 
-            text4 = jv(wszUncheckedTooltip, (int)(ptr2 - wszUncheckedTooltip));
+            text4 = ToManagedString(wszUncheckedTooltip, (int)(ptr2 - wszUncheckedTooltip));
         }
     
         // nChecked 1 gives true and 0 gives false. Any other value passes null, a third state
@@ -585,10 +585,10 @@ internal partial class Module1
             flag = false;
         }
     
-        cUVolumeToolbar.AddCheckBoxTwoGraphic(ID, text, text2, text3, text4, flag);
+        singleToolbar.AddCheckBoxTwoGraphic(ID, text, text2, text3, text4, flag);
     }
 
-    internal static unsafe void qz(Playback.CSingleToolbarWPF* e, void* pData)
+    internal static unsafe void SetCustomData(Playback.CSingleToolbarWPF* e, void* pData)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -607,7 +607,7 @@ internal partial class Module1
         cWrapToolbarSource.CustomData = (IntPtr)pData;
     }
 
-    internal static unsafe void rc(Playback.CSingleToolbarWPF* e)
+    internal static unsafe void ShowControl(Playback.CSingleToolbarWPF* e)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -629,7 +629,7 @@ internal partial class Module1
     /// <summary>
     /// Hides the toolbar's WPF content, then its native window.
     /// </summary>
-    internal static unsafe void rd(Playback.CSingleToolbarWPF* e)
+    internal static unsafe void HideControl(Playback.CSingleToolbarWPF* e)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -649,7 +649,7 @@ internal partial class Module1
         ShowWindow(h, 0);
     }
 
-    internal static unsafe void re(Playback.CSingleToolbarWPF* e, int ID, int nChecked)
+    internal static unsafe void SetCheckBoxValue(Playback.CSingleToolbarWPF* e, int ID, int nChecked)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -664,7 +664,7 @@ internal partial class Module1
         }
     
         WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
-        // This uses the same mapping as qy: 1 is true, 0 is false, and anything else is null.
+        // This uses the same mapping as AddCheckBoxTwoGraphic: 1 is true, 0 is false, and anything else is null.
         bool? flag = null;
         if (nChecked == 1)
         {
@@ -678,7 +678,7 @@ internal partial class Module1
         singleToolbar.SetCheckBoxValue(ID, flag);
     }
 
-    internal static unsafe void rf(Playback.CSingleToolbarWPF* e, int ID, int nChecked)
+    internal static unsafe void SetVolumeCheckBoxValue(Playback.CSingleToolbarWPF* e, int ID, int nChecked)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -692,8 +692,8 @@ internal partial class Module1
             return;
         }
     
-        WPFComponent.Playback.SingleToolbar volumeToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
-        // This uses the same mapping as qy: 1 is true, 0 is false, and anything else is null.
+        WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
+        // This uses the same mapping as AddCheckBoxTwoGraphic: 1 is true, 0 is false, and anything else is null.
         bool? flag = null;
         if (nChecked == 1)
         {
@@ -704,13 +704,13 @@ internal partial class Module1
             flag = false;
         }
     
-        volumeToolbar.SetVolumeCheckBoxValue(ID, flag);
+        singleToolbar.SetVolumeCheckBoxValue(ID, flag);
     }
 
     /// <summary>
     /// nVolume is widened to double, and every int converts exactly, so 75 arrives as 75.0.
     /// </summary>
-    internal static unsafe void rg(Playback.CSingleToolbarWPF* e, int ID, int nVolume)
+    internal static unsafe void SetVolume(Playback.CSingleToolbarWPF* e, int ID, int nVolume)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -727,7 +727,7 @@ internal partial class Module1
         ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).SetVolume(ID, (double)nVolume);
     }
 
-    internal static unsafe void rh(Playback.CSingleToolbarWPF* e, int ID, [MarshalAs(UnmanagedType.U1)] bool isEnabled)
+    internal static unsafe void EnabledObject(Playback.CSingleToolbarWPF* e, int ID, [MarshalAs(UnmanagedType.U1)] bool isEnabled)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -747,14 +747,14 @@ internal partial class Module1
     /// <summary>
     /// Copies h and hOwner and returns e so calls can be chained like an assignment.
     /// </summary>
-    internal static unsafe Playback.CSplitBarWPF* rj(Playback.CSplitBarWPF* e, Playback.CSplitBarWPF* source)
+    internal static unsafe Playback.CSplitBarWPF* Assign(Playback.CSplitBarWPF* e, Playback.CSplitBarWPF* source)
     {
         e->h = source->h;
         e->hOwner = source->hOwner;
         return e;
     }
 
-    internal static unsafe void rn(Playback.CSplitBarWPF* e, HWND__* hWnd)
+    internal static unsafe void SetMessageReceiver(Playback.CSplitBarWPF* e, HWND__* hWnd)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -774,7 +774,7 @@ internal partial class Module1
     /// <summary>
     /// Copies h, hOwner and hOwnerWnd; any other fields keep their values.
     /// </summary>
-    internal static unsafe Playback.CTitleBarWPF* rp(Playback.CTitleBarWPF* e, Playback.CTitleBarWPF* source)
+    internal static unsafe Playback.CTitleBarWPF* Assign(Playback.CTitleBarWPF* e, Playback.CTitleBarWPF* source)
     {
         e->h = source->h;
         e->hOwner = source->hOwner;
@@ -782,7 +782,7 @@ internal partial class Module1
         return e;
     }
 
-    internal static unsafe void rt(Playback.CTitleBarWPF* e, char* wszText)
+    internal static unsafe void SetText(Playback.CTitleBarWPF* e, char* wszText)
     {
         HWND__* h = (HWND__*)e->h;
         if (h == null)
@@ -809,17 +809,17 @@ internal partial class Module1
                 while (*ptr2 != 0);
             }
 
-            text = jv(wszText, (int)(ptr2 - wszText));
+            text = ToManagedString(wszText, (int)(ptr2 - wszText));
         }
     
         ((WPFComponent.Playback.TitleBar)dorderixHwndSource.RootVisual).SetText(text);
     }
 
     /// <summary>
-    /// Does the same conversion as qb, but hands the wide buffer straight to rt and frees it once
-    /// rt returns, so rt must not keep the pointer.
+    /// Does the same conversion as ToManagedString, but hands the wide buffer straight to the wide
+    /// SetText and frees it once that returns, so it must not keep the pointer.
     /// </summary>
-    internal static unsafe void ru(Playback.CTitleBarWPF* e, sbyte* szText)
+    internal static unsafe void SetText(Playback.CTitleBarWPF* e, sbyte* szText)
     {
         int num = MultiByteToWideChar(0u, 0u, szText, -1, null, 0);
         int num2 = num + 1;
@@ -838,11 +838,11 @@ internal partial class Module1
         char* ptr3 = (char*)@new((uint)cb);
         if (ptr3 != null)
         {
-            // This is set before the conversion so rt always receives a terminated string. When
-            // the first call returned 0, the text set is empty.
+            // This is set before the conversion so SetText always receives a terminated string.
+            // When the first call returned 0, the text set is empty.
             ptr3[num] = '\0';
             MultiByteToWideChar(0u, 0u, szText, -1, ptr3, num);
-            rt(e, ptr3);
+            SetText(e, ptr3);
             delete(ptr3);
         }
     }
@@ -850,14 +850,14 @@ internal partial class Module1
     /// <summary>
     /// Copies h and hOwner and returns e so calls can be chained like an assignment.
     /// </summary>
-    internal static unsafe CWindowStatusBarWPF* rw(CWindowStatusBarWPF* e, CWindowStatusBarWPF* source)
+    internal static unsafe CWindowStatusBarWPF* Assign(CWindowStatusBarWPF* e, CWindowStatusBarWPF* source)
     {
         e->h = source->h;
         e->hOwner = source->hOwner;
         return e;
     }
 
-    internal static unsafe void sa(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static unsafe void ShowCloseBtn(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -881,7 +881,7 @@ internal partial class Module1
         windowStatusBar.ShowCloseBtn(bShow);
     }
 
-    internal static unsafe void sb(CWindowStatusBarWPF* e, sbyte* szText)
+    internal static unsafe void SetRecText(CWindowStatusBarWPF* e, sbyte* szText)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -907,7 +907,7 @@ internal partial class Module1
         windowStatusBar.SetRecText(recText);
     }
 
-    internal static unsafe void sc(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static unsafe void SetRecLabelVisibility(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -930,7 +930,7 @@ internal partial class Module1
         windowStatusBar.SetRecLabelVisibility(bShow);
     }
 
-    internal static unsafe void se(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static unsafe void SetSoundVisibility(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -953,7 +953,7 @@ internal partial class Module1
         windowStatusBar.SetSoundVisibility(bShow);
     }
 
-    internal static unsafe void sg(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static unsafe void SetAlarmVisible(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -976,7 +976,7 @@ internal partial class Module1
         windowStatusBar.SetAlarmVisible(bShow);
     }
 
-    internal static unsafe void si(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static unsafe void SetImportantVisibility(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -999,7 +999,7 @@ internal partial class Module1
         windowStatusBar.SetImportantVisibility(bShow);
     }
 
-    internal static unsafe void sk(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static unsafe void SetRecCutVisibility(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -1022,7 +1022,7 @@ internal partial class Module1
         windowStatusBar.SetRecCutVisibility(bShow);
     }
 
-    internal static unsafe void sm(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
+    internal static unsafe void SetRecButtonVisibility(CWindowStatusBarWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -1045,7 +1045,7 @@ internal partial class Module1
         windowStatusBar.SetRecButtonVisibility(bShow);
     }
 
-    internal static unsafe void so(CWindowStatusBarWPF* e, HWND__* hWnd)
+    internal static unsafe void SetMessageReceiver(CWindowStatusBarWPF* e, HWND__* hWnd)
     {
         HWND__* hOwner = (HWND__*)e->hOwner;
         if (hOwner == null)
@@ -1071,7 +1071,7 @@ internal partial class Module1
     /// <summary>
     /// Only h is copied.
     /// </summary>
-    internal static unsafe Playback.CWrapToolbarWPF* sq(Playback.CWrapToolbarWPF* e, Playback.CWrapToolbarWPF* source)
+    internal static unsafe Playback.CWrapToolbarWPF* Assign(Playback.CWrapToolbarWPF* e, Playback.CWrapToolbarWPF* source)
     {
         e->h = source->h;
         return e;

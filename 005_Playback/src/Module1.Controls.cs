@@ -16,7 +16,7 @@ internal unsafe partial class Module1
     /// Every function here reads the hosted window handle from the second 32-bit slot of the native
     /// object, bytes 4 to 7. A value of 0 means no window exists, and the call then does nothing.
     /// </summary>
-    static internal void sv(CWrapToolbarWPF *e, void *pData)
+    static internal void SetCustomData(CWrapToolbarWPF *e, void *pData)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -36,7 +36,7 @@ internal unsafe partial class Module1
             }
         }
     }
-    static internal void sw(CWrapToolbarWPF *e, int ID, char* wszGraphic, char* wszTooltip)
+    static internal void AddButtonOneGraphic(CWrapToolbarWPF *e, int ID, char* wszGraphic, char* wszTooltip)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -67,7 +67,7 @@ internal unsafe partial class Module1
             }
         }
     }
-    static internal void sx(CWrapToolbarWPF *e, double dWidth)
+    static internal void ArrangeButton(CWrapToolbarWPF *e, double dWidth)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -83,7 +83,7 @@ internal unsafe partial class Module1
             }
         }
     }
-    static internal void sy(CWrapToolbarWPF *e)
+    static internal void AddPlaceHolder(CWrapToolbarWPF *e)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -103,7 +103,7 @@ internal unsafe partial class Module1
     /// This overload adds a volume check box with only a tooltip. The overload below also passes a
     /// slider range and a start value.
     /// </summary>
-    static internal void sz(CWrapToolbarWPF *e, int ID, char* wszToolTip)
+    static internal void AddVolumeCheckBox(CWrapToolbarWPF *e, int ID, char* wszToolTip)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -128,7 +128,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The native order, Maximum then Minimum then Value, is forwarded unchanged.
     /// </summary>
-    static internal void sz(CWrapToolbarWPF *e, int ID, char* wszToolTip, double Maximum, double Minimum, double Value)
+    static internal void AddVolumeCheckBox(CWrapToolbarWPF *e, int ID, char* wszToolTip, double Maximum, double Minimum, double Value)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -150,7 +150,7 @@ internal unsafe partial class Module1
             }
         }
     }
-    static internal void ta(CWrapToolbarWPF *e, int ID, char* wszCheckedGraphic, char* wszUncheckedGraphic, char* wszCheckedTooltip, char* wszUncheckedTooltip, int nChecked)
+    static internal void AddCheckBoxTwoGraphic(CWrapToolbarWPF *e, int ID, char* wszCheckedGraphic, char* wszUncheckedGraphic, char* wszCheckedTooltip, char* wszUncheckedTooltip, int nChecked)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -201,7 +201,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The native window handle is forwarded as an IntPtr to become the toolbar's message receiver.
     /// </summary>
-    static internal void tb(CWrapToolbarWPF *e, HWND__ *hWnd)
+    static internal void SetMessageReceiver(CWrapToolbarWPF *e, HWND__ *hWnd)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -217,7 +217,7 @@ internal unsafe partial class Module1
             }
         }
     }
-    static internal void te(CWrapToolbarWPF *e)
+    static internal void ShowControl(CWrapToolbarWPF *e)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -235,7 +235,7 @@ internal unsafe partial class Module1
             }
         }
     }
-    static internal void tf(CWrapToolbarWPF *e)
+    static internal void HideControl(CWrapToolbarWPF *e)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -254,7 +254,7 @@ internal unsafe partial class Module1
             ShowWindow(*((HWND__ **)((byte *)e + 4)), 0);
         }
     }
-    static internal void tg(CWrapToolbarWPF *e, int ID, int nChecked)
+    static internal void SetCheckBoxValue(CWrapToolbarWPF *e, int ID, int nChecked)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -267,7 +267,7 @@ internal unsafe partial class Module1
             if (null != appWindow)
             {
                 WrapToolbar wrapToolbar = appWindow.RootVisual as WrapToolbar;
-                // Same mapping as ta: 1 gives true, 0 gives false, and any other value gives null.
+                // Same mapping as AddCheckBoxTwoGraphic: 1 gives true, 0 gives false, and any other value gives null.
                 if(1 == nChecked)
                 {
                     Checked = true;
@@ -280,7 +280,7 @@ internal unsafe partial class Module1
             }
         }
     }
-    static internal void th(CWrapToolbarWPF *e, int ID, int nChecked)
+    static internal void SetVolumeCheckBoxValue(CWrapToolbarWPF *e, int ID, int nChecked)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -293,7 +293,7 @@ internal unsafe partial class Module1
             if (null != appWindow)
             {
                 WrapToolbar wrapToolbar = appWindow.RootVisual as WrapToolbar;
-                // Same mapping as ta: 1 gives true, 0 gives false, and any other value gives null.
+                // Same mapping as AddCheckBoxTwoGraphic: 1 gives true, 0 gives false, and any other value gives null.
                 if (1 == nChecked)
                 {
                     Checked = true;
@@ -306,7 +306,7 @@ internal unsafe partial class Module1
             }
         }
     }
-    static internal void ti(CWrapToolbarWPF *e, int ID, int nVolume)
+    static internal void SetVolume(CWrapToolbarWPF *e, int ID, int nVolume)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -325,7 +325,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// isEnabled arrives as a single byte to match a one-byte native bool.
     /// </summary>
-    static internal void tj(CWrapToolbarWPF *e, int ID, [MarshalAs(UnmanagedType.U1)] bool isEnabled)
+    static internal void EnabledObject(CWrapToolbarWPF *e, int ID, [MarshalAs(UnmanagedType.U1)] bool isEnabled)
     {
         uint _handle;
         CWrapToolbarSource appWindow;
@@ -347,7 +347,7 @@ internal unsafe partial class Module1
     /// them, and returns e. The first slot of e is left unchanged. Afterwards both objects refer to
     /// the same hosted window.
     /// </summary>
-    static internal CLinearButtonWPF *tl(CLinearButtonWPF *e, CLinearButtonWPF *A_0)
+    static internal CLinearButtonWPF *Assign(CLinearButtonWPF *e, CLinearButtonWPF *A_0)
     {
         CLinearButtonWPF *v2;
         v2 = e;
@@ -359,7 +359,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Sets the background colour.
     /// </summary>
-    static internal void tr(CLinearButtonWPF *e, uint crColor)
+    static internal void SetBackColor(CLinearButtonWPF *e, uint crColor)
     {
         uint _handle;
         IntPtr wHandle;
@@ -374,7 +374,7 @@ internal unsafe partial class Module1
             functionButton = appWindow.RootVisual as LinearColorButton;
             if (null != functionButton)
             {
-                Convertcolor = (System.Windows.Media.Color)to(crColor);
+                Convertcolor = (System.Windows.Media.Color)ToColor(crColor);
                 functionButton.BackColor = Convertcolor;
             }
         }
@@ -382,9 +382,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Sets the foreground colour. The conversion step is the same as in tr.
+    /// Sets the foreground colour. The conversion step is the same as in SetBackColor.
     /// </summary>
-    static internal void ts(CLinearButtonWPF *e, uint crColor)
+    static internal void SetForeColor(CLinearButtonWPF *e, uint crColor)
     {
         uint _handle;
         IntPtr wHandle;
@@ -399,14 +399,14 @@ internal unsafe partial class Module1
             functionButton = appWindow.RootVisual as LinearColorButton;
             if (null != functionButton)
             {
-                Convertcolor = (System.Windows.Media.Color)to(crColor);
+                Convertcolor = (System.Windows.Media.Color)ToColor(crColor);
                 functionButton.ForeColor = Convertcolor;
             }
         }
         return;
     }
 
-    static internal void tt(CLinearButtonWPF *e, int nID)
+    static internal void SetID(CLinearButtonWPF *e, int nID)
     {
         uint _handle;
         IntPtr wHandle;
@@ -430,7 +430,7 @@ internal unsafe partial class Module1
     /// Returns 0 when there is no handle or no LinearColorButton. A caller cannot tell that case
     /// apart from a button whose ID is 0.
     /// </summary>
-    static internal int tu(CLinearButtonWPF *e)
+    static internal int GetID(CLinearButtonWPF *e)
     {
         uint _handle;
         IntPtr wHandle;
@@ -451,7 +451,7 @@ internal unsafe partial class Module1
         return nID;
     }
 
-    static internal void tv(CLinearButtonWPF *e, char *lpszText)
+    static internal void SetText(CLinearButtonWPF *e, char *lpszText)
     {
         uint _handle;
         IntPtr wHandle;
@@ -477,7 +477,7 @@ internal unsafe partial class Module1
     /// Copies only the handle slot at bytes 4 to 7. The first slot of e is left unchanged and e is
     /// returned.
     /// </summary>
-    static internal CTextBoxWPF *ty(CTextBoxWPF *e, CTextBoxWPF *A_0)
+    static internal CTextBoxWPF *Assign(CTextBoxWPF *e, CTextBoxWPF *A_0)
     {
         CTextBoxWPF *v2;
 
@@ -489,7 +489,7 @@ internal unsafe partial class Module1
 
     //取文字
 
-    static internal unsafe void uc(CTextBoxWPF *e, char *pText, int nLen)
+    static internal unsafe void GetText(CTextBoxWPF *e, char *pText, int nLen)
     {
         uint _handle;
         IntPtr wHandle;
@@ -517,7 +517,7 @@ internal unsafe partial class Module1
                     {
                         szText = szText.Substring(0, nLen - 1);
                     }
-                    mq(szText, pText);
+                    CopyToBuffer(szText, pText);
                 }
             }
         }
@@ -527,7 +527,7 @@ internal unsafe partial class Module1
 
     //writer text
 
-    static internal unsafe void ud(CTextBoxWPF *e, char *pText)
+    static internal unsafe void SetText(CTextBoxWPF *e, char *pText)
     {
         // A null pointer leaves the current text as it is; it does not clear it.
         if (null != pText)
@@ -553,7 +553,7 @@ internal unsafe partial class Module1
     }
 
     // set clear pic for normal
-    static internal unsafe void ue(CTextBoxWPF *e, HBITMAP__ *hBitmap)
+    static internal unsafe void SetNormalClearPic(CTextBoxWPF *e, HBITMAP__ *hBitmap)
     {
         uint _handle;
         IntPtr wHandle;
@@ -571,7 +571,7 @@ internal unsafe partial class Module1
                 // A null bitmap clears the normal-state picture instead of leaving the old one.
                 if (null != hBitmap)
                 {
-                    System.Windows.Media.Imaging.BitmapSource bmp = jw(hBitmap, 0);
+                    System.Windows.Media.Imaging.BitmapSource bmp = ToWPFBitmap(hBitmap, 0);
                     textBox.NormalClearPic = bmp;
                 }
                 else
@@ -583,7 +583,7 @@ internal unsafe partial class Module1
     }
 
     // set clear pic for hot
-    static internal unsafe void uf(CTextBoxWPF *e, HBITMAP__ *hBitmap)
+    static internal unsafe void SetHotClearPic(CTextBoxWPF *e, HBITMAP__ *hBitmap)
     {
         uint _handle;
         IntPtr wHandle;
@@ -601,7 +601,7 @@ internal unsafe partial class Module1
                 // A null bitmap clears the hot-state picture instead of leaving the old one.
                 if (null != hBitmap)
                 {
-                    System.Windows.Media.Imaging.BitmapSource bmp = jw(hBitmap, 0);
+                    System.Windows.Media.Imaging.BitmapSource bmp = ToWPFBitmap(hBitmap, 0);
                     textBox.HotClearPic = bmp;
                 }
                 else
@@ -615,13 +615,13 @@ internal unsafe partial class Module1
     /// <summary>
     /// 0 gives Top and 8 gives Bottom. Every other value falls back to Center.
     /// </summary>
-    static internal unsafe void ug(CTextBoxWPF *e, int iAlignment)
+    static internal unsafe void SetVerticalAlignment(CTextBoxWPF *e, int iAlignment)
     {
         uint _handle;
         IntPtr wHandle;
         HwndSource appWindow;
         WPFComponent.TextBox textBox;
-        System.Windows.VerticalAlignment alignmetn;
+        System.Windows.VerticalAlignment alignment;
 
         _handle = *((uint *)((byte *)e + 4));
         if (0 != _handle)
@@ -631,25 +631,25 @@ internal unsafe partial class Module1
             textBox = appWindow.RootVisual as WPFComponent.TextBox;
             if (null != textBox)
             {
-                alignmetn = System.Windows.VerticalAlignment.Center;
+                alignment = System.Windows.VerticalAlignment.Center;
                 if (0 == iAlignment)
                 {
-                    alignmetn = System.Windows.VerticalAlignment.Top;
+                    alignment = System.Windows.VerticalAlignment.Top;
                 }
                 else if (8 == iAlignment)
                 {
-                    alignmetn = System.Windows.VerticalAlignment.Bottom;
+                    alignment = System.Windows.VerticalAlignment.Bottom;
                 }
-                textBox.VerticalContentAlignment = alignmetn;
+                textBox.VerticalContentAlignment = alignment;
             }
         }
     }
 
      
     /// <summary>
-    /// Same as ty: only the handle slot at bytes 4 to 7 is copied into e, and e is returned.
+    /// Same as the text box Assign: only the handle slot at bytes 4 to 7 is copied into e, and e is returned.
     /// </summary>
-    static internal CTextListViewWPF *ui(CTextListViewWPF *e, CTextListViewWPF *A_0)
+    static internal CTextListViewWPF *Assign(CTextListViewWPF *e, CTextListViewWPF *A_0)
     {
         CTextListViewWPF *v2;
 
@@ -658,7 +658,7 @@ internal unsafe partial class Module1
         return v2;
     }
 
-    static internal void un(CTextListViewWPF *e, char *wszText, double dWidth)
+    static internal void AddColumn(CTextListViewWPF *e, char *wszText, double dWidth)
     {
         uint _handle;
         IntPtr wHandle;
@@ -680,7 +680,7 @@ internal unsafe partial class Module1
         }
     }
 
-    static internal void uo(CTextListViewWPF *e, int nIndex, double dWidth)
+    static internal void ModifyColumnWidth(CTextListViewWPF *e, int nIndex, double dWidth)
     {
         uint _handle;
         IntPtr wHandle;
@@ -700,7 +700,7 @@ internal unsafe partial class Module1
         }
     }
 
-    static internal void up(CTextListViewWPF *e, double dHeight)
+    static internal void SetHeaderHeight(CTextListViewWPF *e, double dHeight)
     {
         uint _handle;
         IntPtr wHandle;
@@ -720,7 +720,7 @@ internal unsafe partial class Module1
         }
     }
 
-    static internal void uq(CTextListViewWPF *e, double dHeight)
+    static internal void SetCellHeight(CTextListViewWPF *e, double dHeight)
     {
         uint _handle;
         IntPtr wHandle;
@@ -742,7 +742,7 @@ internal unsafe partial class Module1
         return;
     }
 
-    static internal unsafe void ur(CTextListViewWPF *e, uint crColor)
+    static internal unsafe void SetHeaderBackground(CTextListViewWPF *e, uint crColor)
     {
         uint _handle;
         IntPtr wHandle;
@@ -757,19 +757,18 @@ internal unsafe partial class Module1
             textListView = appWindow.RootVisual as TextListView;
             if (null != textListView)
             {
-                SolidColorBrush background = jx(crColor);
+                SolidColorBrush background = GetColorFromUIntIgnoreAlpha(crColor);
                 textListView.HeaderBackground = background;
             }
         }
     }
 
-    static internal unsafe void ut(CTextListViewWPF *e, int nRow, int nCol, char *pData)
+    static internal unsafe void SetData(CTextListViewWPF *e, int nRow, int nCol, char *pData)
     {
         uint _handle;
         IntPtr wHandle;
         HwndSource appWindow;
         TextListView textListView;
-        ListViewData pListViewData;
         string szData;
 
         // A null pData is ignored. nRow and nCol are forwarded without range checks here.
@@ -783,7 +782,6 @@ internal unsafe partial class Module1
                 textListView = appWindow.RootVisual as TextListView;
                 if (null != textListView)
                 {
-                    pListViewData = new ListViewData();
                     szData = Marshal.PtrToStringUni((IntPtr)pData);
 
                     textListView.SetData(nRow, nCol, szData);
@@ -792,13 +790,12 @@ internal unsafe partial class Module1
         }
     }
 
-    static internal void uu(CTextListViewWPF *e)
+    static internal void ClearData(CTextListViewWPF *e)
     {
         uint _handle;
         IntPtr wHandle;
         HwndSource appWindow;
         TextListView textListView;
-        ListViewData pListViewData;
         _handle = *((uint *)((byte *)e + 4));
         if (0 != _handle)
         {
@@ -807,19 +804,17 @@ internal unsafe partial class Module1
             textListView = appWindow.RootVisual as TextListView;
             if (null != textListView)
             {
-                pListViewData = new ListViewData();
                 textListView.ClearData();
             }
         }
     }
 
-    static internal void uv(CTextListViewWPF *e, int nIndex)
+    static internal void DeleteData(CTextListViewWPF *e, int nIndex)
     {
         uint _handle;
         IntPtr wHandle;
         HwndSource appWindow;
         TextListView textListView;
-        ListViewData pListViewData;
         _handle = *((uint *)((byte *)e + 4));
         if (0 != _handle)
         {
@@ -828,7 +823,6 @@ internal unsafe partial class Module1
             textListView = appWindow.RootVisual as TextListView;
             if (null != textListView)
             {
-                pListViewData = new ListViewData();
                 textListView.DeleteData(nIndex);
             }
         }
@@ -836,9 +830,9 @@ internal unsafe partial class Module1
     }
     
     /// <summary>
-    /// Same as ty: only the handle slot at bytes 4 to 7 is copied into e, and e is returned.
+    /// Same as the text box Assign: only the handle slot at bytes 4 to 7 is copied into e, and e is returned.
     /// </summary>
-    static internal CTimePickerWPF *ux(CTimePickerWPF *e, CTimePickerWPF *A_0)
+    static internal CTimePickerWPF *Assign(CTimePickerWPF *e, CTimePickerWPF *A_0)
     {
         CTimePickerWPF *v2;
 
@@ -847,7 +841,7 @@ internal unsafe partial class Module1
         return v2;
     }
     
-    static internal unsafe void vc(CTimePickerWPF *e, _SYSTEMTIME *pTime)
+    static internal unsafe void SetSelectedTime(CTimePickerWPF *e, _SYSTEMTIME *pTime)
     {
         uint _handle;
         IntPtr wHandle;
@@ -880,7 +874,7 @@ internal unsafe partial class Module1
     /// 5 is SW_SHOW and 0 is SW_HIDE. The window is toggled only when its root visual is a
     /// TimePicker.
     /// </summary>
-    static internal void vd(CTimePickerWPF* e, [MarshalAs(UnmanagedType.U1)] bool bVisible)
+    static internal void SetVisible(CTimePickerWPF* e, [MarshalAs(UnmanagedType.U1)] bool bVisible)
     {
         uint _handle;
         IntPtr wHandle;
@@ -909,10 +903,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Classic and Blue map to their WPF counterparts. Every other value, Simple included, becomes
-    /// Simple. The result is always 0, so it cannot report a missing window or picker.
+    /// Classic maps to Green and Blue to Blue. Every other value, Simple included, becomes Red.
+    /// The result is always 0, so it cannot report a missing window or picker.
     /// </summary>
-    static internal int ve(CTimePickerWPF *e, CControlWPF.SkinType skinType)
+    static internal int SetSkinType(CTimePickerWPF *e, CControlWPF.SkinType skinType)
     {
         WPFComponent.Model.SkinType wpfSkinType;
         uint _handle;
@@ -946,9 +940,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same as tl: three slots, bytes 4 to 15, are copied, and the first slot of e is kept.
+    /// Same as the linear button Assign: three slots, bytes 4 to 15, are copied, and the first
+    /// slot of e is kept.
     /// </summary>
-    static internal CTreeViewComboBoxWPF *vg(CTreeViewComboBoxWPF *e, CTreeViewComboBoxWPF *A_0)
+    static internal CTreeViewComboBoxWPF *Assign(CTreeViewComboBoxWPF *e, CTreeViewComboBoxWPF *A_0)
     {
         CTreeViewComboBoxWPF *v2;
 
@@ -962,11 +957,11 @@ internal unsafe partial class Module1
     /// <summary>
     /// Node record layout as read here: Data at byte 4, Tag at 8, check state at 16, then Name at
     /// 20, ToolTip at 276 and IconUrl at 532. Each text field is 128 UTF-16 characters, which is
-    /// 256 bytes, so 20 + 256 = 276 and 276 + 256 = 532. Bytes 12 to 15, which vm fills with
+    /// 256 bytes, so 20 + 256 = 276 and 276 + 256 = 532. Bytes 12 to 15, which GetCheckedNodes fills with
     /// NodeType, are not read here. The result is -1 when there is no handle or no combo box;
     /// otherwise it is whatever AddNode returns.
     /// </summary>
-    static internal int vk(CTreeViewComboBoxWPF *e, _stNodeInfo *pNodeInfo, int parentTag, int prevTag)
+    static internal int AddNode(CTreeViewComboBoxWPF *e, _stNodeInfo *pNodeInfo, int parentTag, int prevTag)
     {
         uint _handle;
         IntPtr wHandle;
@@ -1014,9 +1009,9 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Returns -1 when the control is missing, so that case stays distinct from an empty tree,
-    /// which gives 0. vm relies on this count to size its buffer.
+    /// which gives 0. GetCheckedNodes relies on this count to size its buffer.
     /// </summary>
-    static internal int vl(CTreeViewComboBoxWPF *e)
+    static internal int GetCheckedCount(CTreeViewComboBoxWPF *e)
     {
         uint _handle;
         IntPtr wHandle;
@@ -1039,14 +1034,14 @@ internal unsafe partial class Module1
     }
     
     /// <summary>
-    /// The caller's buffer must hold at least as many records as vl reports, each 1044 bytes long.
+    /// The caller's buffer must hold at least as many records as GetCheckedCount reports, each 1044 bytes long.
     /// For example, 3 items need 3132 bytes, and the record for item 2 starts at byte 2088. Only
     /// Data (at 4), Tag (at 8), NodeType (at 12) and the three text fields are written. Bytes 0 to
     /// 3 and the check state at 16 are left as they were. The result is true whenever a combo box
     /// is found, even with zero items and nothing written.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    static internal unsafe bool vm(CTreeViewComboBoxWPF *e, _stNodeInfo *pNodeInfo)
+    static internal unsafe bool GetCheckedNodes(CTreeViewComboBoxWPF *e, _stNodeInfo *pNodeInfo)
     {
         uint _handle;
         IntPtr wHandle;
@@ -1072,11 +1067,11 @@ internal unsafe partial class Module1
                     *(int *)(pNomalNodeInfo + 4) = comboBox.TreeViewChkItems[i].Data;
                     *(int *)(pNomalNodeInfo + 8) = comboBox.TreeViewChkItems[i].Tag;
                     *(int *)(pNomalNodeInfo + 12) = comboBox.TreeViewChkItems[i].NodeType;
-                    // The three text fields are written at the same offsets vk reads them from:
+                    // The three text fields are written at the same offsets AddNode reads them from:
                     // Name at 20, ToolTip at 276, IconUrl at 532.
-                    mq(comboBox.TreeViewChkItems[i].Name, (char *)(pNomalNodeInfo + 20));
-                    mq(comboBox.TreeViewChkItems[i].ToolTip, (char *)(pNomalNodeInfo + 276));
-                    mq(comboBox.TreeViewChkItems[i].IconUrl, (char *)(pNomalNodeInfo + 532));
+                    CopyToBuffer(comboBox.TreeViewChkItems[i].Name, (char *)(pNomalNodeInfo + 20));
+                    CopyToBuffer(comboBox.TreeViewChkItems[i].ToolTip, (char *)(pNomalNodeInfo + 276));
+                    CopyToBuffer(comboBox.TreeViewChkItems[i].IconUrl, (char *)(pNomalNodeInfo + 532));
                 }
                 bResult = true;
             }

@@ -821,28 +821,20 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void module1_SetAsyncBtnEnabled(CVideoTimeBarWPF* p, bool bIsEnabled)
     {
-        bool isEnable = true;
         IntPtr hwnd = new IntPtr(p->m_hVideoTimeBar);
         if (hwnd != IntPtr.Zero)
         {
             VideoTimeBar control = HwndSource.FromHwnd(hwnd).RootVisual as VideoTimeBar;
             if (control != null)
             {
-                if (isEnable == bIsEnabled)
-                {
-                    control.IsAsyncBtnEnabled = true;
-                }
-                else
-                {
-                    control.IsAsyncBtnEnabled = false;
-                }
+                control.IsAsyncBtnEnabled = bIsEnabled;
             }
         }
     }
 
 
     /// <summary>
-    /// Recovers the native CVideoTimeBarWPF pointer from the window long at index -21 of the
+    /// Recovers the native CVideoTimeBarWPF pointer from the GWLP_USERDATA window long of the
     /// visual's hosting HwndSource. A null obj yields a null pointer. A non-Visual obj throws at
     /// the cast, and so does a visual not hosted in an HwndSource.
     /// </summary>
@@ -854,7 +846,7 @@ internal partial class Module1
         {
             HwndSource source = (HwndSource)PresentationSource.FromVisual(visual);
             IntPtr pHWnd = source.Handle;
-            core = Module1.GetWindowLongW((HWND__*)pHWnd.ToPointer(), -21);
+            core = Module1.GetWindowLongW((HWND__*)pHWnd.ToPointer(), GWLP_USERDATA);
         }
 
         return (CVideoTimeBarWPF*)core;
