@@ -29,10 +29,9 @@ internal unsafe partial class Module1
             appWindow = (CWrapToolbarSource)HwndSource.FromHwnd((IntPtr)_handle);
             if (null != appWindow)
             {
-                IntPtr temp = (IntPtr)pData;
                 // Only the pointer value is stored, not the data behind it. That data must stay
                 // valid for as long as CustomData is used.
-                appWindow.CustomData = temp;
+                appWindow.CustomData = (IntPtr)pData;
             }
         }
     }
@@ -343,18 +342,16 @@ internal unsafe partial class Module1
         return;
     }
     /// <summary>
-    /// Copies the three 32-bit slots at bytes 4 to 15 from A_0 into e, the window handle among
+    /// Copies the three 32-bit slots at bytes 4 to 15 from source into e, the window handle among
     /// them, and returns e. The first slot of e is left unchanged. Afterwards both objects refer to
     /// the same hosted window.
     /// </summary>
-    static internal CLinearButtonWPF *Assign(CLinearButtonWPF *e, CLinearButtonWPF *A_0)
+    static internal CLinearButtonWPF *Assign(CLinearButtonWPF *e, CLinearButtonWPF *source)
     {
-        CLinearButtonWPF *v2;
-        v2 = e;
-        *((uint *)e + 1) = *((uint *)A_0 + 1);
-        *((uint *)e + 2) = *((uint *)A_0 + 2);
-        *((uint *)e + 3) = *((uint *)A_0 + 3);
-        return v2;
+        *((uint *)e + 1) = *((uint *)source + 1);
+        *((uint *)e + 2) = *((uint *)source + 2);
+        *((uint *)e + 3) = *((uint *)source + 3);
+        return e;
     }
     /// <summary>
     /// Sets the background colour.
@@ -370,11 +367,11 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             functionButton = appWindow.RootVisual as LinearColorButton;
             if (null != functionButton)
             {
-                Convertcolor = (System.Windows.Media.Color)ToColor(crColor);
+                Convertcolor = ToColor(crColor);
                 functionButton.BackColor = Convertcolor;
             }
         }
@@ -395,11 +392,11 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             functionButton = appWindow.RootVisual as LinearColorButton;
             if (null != functionButton)
             {
-                Convertcolor = (System.Windows.Media.Color)ToColor(crColor);
+                Convertcolor = ToColor(crColor);
                 functionButton.ForeColor = Convertcolor;
             }
         }
@@ -417,7 +414,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             functionButton = appWindow.RootVisual as LinearColorButton;
             if (null != functionButton)
             {
@@ -441,7 +438,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             functionButton = appWindow.RootVisual as LinearColorButton;
             if (null != functionButton)
             {
@@ -463,7 +460,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             functionButton = appWindow.RootVisual as LinearColorButton;
             if (null != functionButton)
             {
@@ -477,14 +474,10 @@ internal unsafe partial class Module1
     /// Copies only the handle slot at bytes 4 to 7. The first slot of e is left unchanged and e is
     /// returned.
     /// </summary>
-    static internal CTextBoxWPF *Assign(CTextBoxWPF *e, CTextBoxWPF *A_0)
+    static internal CTextBoxWPF *Assign(CTextBoxWPF *e, CTextBoxWPF *source)
     {
-        CTextBoxWPF *v2;
-
-
-        v2 = e;
-        *((uint *)e + 1) = *((uint *)A_0 + 1);
-        return v2;
+        *((uint *)e + 1) = *((uint *)source + 1);
+        return e;
     }
 
     //取文字
@@ -505,7 +498,7 @@ internal unsafe partial class Module1
             if (0 != _handle)
             {
                 wHandle = new IntPtr(_handle);
-                appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+                appWindow = HwndSource.FromHwnd(wHandle);
                 textBox = appWindow.RootVisual as WPFComponent.TextBox;
                 if (null != textBox)
                 {
@@ -541,7 +534,7 @@ internal unsafe partial class Module1
             if( 0 != _handle)
             {
                 wHandle = new IntPtr(_handle);
-                appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+                appWindow = HwndSource.FromHwnd(wHandle);
                 textBox = appWindow.RootVisual as WPFComponent.TextBox;
                 if (null != textBox)
                 {
@@ -564,7 +557,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             textBox = appWindow.RootVisual as WPFComponent.TextBox;
             if (null != textBox)
             {
@@ -594,7 +587,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             textBox = appWindow.RootVisual as WPFComponent.TextBox;
             if (null != textBox)
             {
@@ -627,7 +620,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             textBox = appWindow.RootVisual as WPFComponent.TextBox;
             if (null != textBox)
             {
@@ -647,15 +640,13 @@ internal unsafe partial class Module1
 
      
     /// <summary>
-    /// Same as the text box Assign: only the handle slot at bytes 4 to 7 is copied into e, and e is returned.
+    /// Same as the text box Assign: only the handle slot at bytes 4 to 7 is copied into e, and e is
+    /// returned.
     /// </summary>
-    static internal CTextListViewWPF *Assign(CTextListViewWPF *e, CTextListViewWPF *A_0)
+    static internal CTextListViewWPF *Assign(CTextListViewWPF *e, CTextListViewWPF *source)
     {
-        CTextListViewWPF *v2;
-
-        v2 = e;
-        *((uint *)e + 1) = *((uint *)A_0 + 1);
-        return v2;
+        *((uint *)e + 1) = *((uint *)source + 1);
+        return e;
     }
 
     static internal void AddColumn(CTextListViewWPF *e, char *wszText, double dWidth)
@@ -670,7 +661,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             textListView = appWindow.RootVisual as TextListView;
             if (null != textListView)
             {
@@ -691,7 +682,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             textListView = appWindow.RootVisual as TextListView;
             if (null != textListView)
             {
@@ -711,7 +702,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             textListView = appWindow.RootVisual as TextListView;
             if (null != textListView)
             {
@@ -731,7 +722,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             textListView = appWindow.RootVisual as TextListView;
             if (null != textListView)
             {
@@ -753,7 +744,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             textListView = appWindow.RootVisual as TextListView;
             if (null != textListView)
             {
@@ -778,7 +769,7 @@ internal unsafe partial class Module1
             if (0 != _handle)
             {
                 wHandle = new IntPtr(_handle);
-                appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+                appWindow = HwndSource.FromHwnd(wHandle);
                 textListView = appWindow.RootVisual as TextListView;
                 if (null != textListView)
                 {
@@ -800,7 +791,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             textListView = appWindow.RootVisual as TextListView;
             if (null != textListView)
             {
@@ -819,7 +810,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             textListView = appWindow.RootVisual as TextListView;
             if (null != textListView)
             {
@@ -830,15 +821,13 @@ internal unsafe partial class Module1
     }
     
     /// <summary>
-    /// Same as the text box Assign: only the handle slot at bytes 4 to 7 is copied into e, and e is returned.
+    /// Same as the text box Assign: only the handle slot at bytes 4 to 7 is copied into e, and e is
+    /// returned.
     /// </summary>
-    static internal CTimePickerWPF *Assign(CTimePickerWPF *e, CTimePickerWPF *A_0)
+    static internal CTimePickerWPF *Assign(CTimePickerWPF *e, CTimePickerWPF *source)
     {
-        CTimePickerWPF *v2;
-
-        v2 = e;
-        *((uint *)e + 1) = *((uint *)A_0 + 1);
-        return v2;
+        *((uint *)e + 1) = *((uint *)source + 1);
+        return e;
     }
     
     static internal unsafe void SetSelectedTime(CTimePickerWPF *e, _SYSTEMTIME *pTime)
@@ -854,7 +843,7 @@ internal unsafe partial class Module1
             if (0 != _handle)
             {
                 wHandle = new IntPtr(_handle);
-                appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+                appWindow = HwndSource.FromHwnd(wHandle);
                 timePicker = appWindow.RootVisual as TimePicker;
                 if (null != timePicker)
                 {
@@ -885,7 +874,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             timePicker = appWindow.RootVisual as TimePicker;
             if (null != timePicker)
             {
@@ -919,7 +908,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             timePicker = appWindow.RootVisual as TimePicker;
             if (null != timePicker)
             {
@@ -943,15 +932,12 @@ internal unsafe partial class Module1
     /// Same as the linear button Assign: three slots, bytes 4 to 15, are copied, and the first
     /// slot of e is kept.
     /// </summary>
-    static internal CTreeViewComboBoxWPF *Assign(CTreeViewComboBoxWPF *e, CTreeViewComboBoxWPF *A_0)
+    static internal CTreeViewComboBoxWPF *Assign(CTreeViewComboBoxWPF *e, CTreeViewComboBoxWPF *source)
     {
-        CTreeViewComboBoxWPF *v2;
-
-        v2 = e;
-        *((uint *)e + 1) = *((uint *)A_0 + 1);
-        *((uint *)e + 2) = *((uint *)A_0 + 2);
-        *((uint *)e + 3) = *((uint *)A_0 + 3);
-        return v2;
+        *((uint *)e + 1) = *((uint *)source + 1);
+        *((uint *)e + 2) = *((uint *)source + 2);
+        *((uint *)e + 3) = *((uint *)source + 3);
+        return e;
     }
 
     /// <summary>
@@ -976,7 +962,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             comboBox = appWindow.RootVisual as TreeViewComboBox;
             if (null != comboBox)
             {
@@ -986,16 +972,16 @@ internal unsafe partial class Module1
             
                 // The check state maps 1 to true, 0 to false and any other value to null.
                 nChecked = *(int*)(pNode + 16);
-                bool? temp = null;
+                bool? isChecked = null;
                 if(1 == nChecked)
                 {
-                    temp = true;
+                    isChecked = true;
                 }
                 else if( 0 == nChecked)
                 {
-                    temp = false;
+                    isChecked = false;
                 }
-                pInfo.IsChecked = temp;
+                pInfo.IsChecked = isChecked;
                 
                 // Each text field is read up to its zero terminator.
                 pInfo.Name = Marshal.PtrToStringUni((IntPtr)(pNode + 20));
@@ -1023,7 +1009,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             comboBox = appWindow.RootVisual as TreeViewComboBox;
             if (null != comboBox)
             {
@@ -1055,7 +1041,7 @@ internal unsafe partial class Module1
         if (0 != _handle)
         {
             wHandle = new IntPtr(_handle);
-            appWindow = HwndSource.FromHwnd(wHandle) as HwndSource;
+            appWindow = HwndSource.FromHwnd(wHandle);
             comboBox = appWindow.RootVisual as TreeViewComboBox;
             if (null != comboBox)
             {

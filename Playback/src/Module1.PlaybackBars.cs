@@ -25,15 +25,15 @@ internal partial class Module1
         }
 
         WPFComponent.Playback.MainToolbar mainToolbar = (WPFComponent.Playback.MainToolbar)dorderixHwndSource.RootVisual;
-        bool flag = false;
+        bool bEnabled = false;
         // Only exactly 1 enables. Both 0 and every other value disable, unlike the nullable
         // check-state mapping used for check boxes.
         if (nEnabled == 1)
         {
-            flag = true;
+            bEnabled = true;
         }
     
-        mainToolbar.SetPlayEnabled(flag);
+        mainToolbar.SetPlayEnabled(bEnabled);
     }
 
     /// <summary>
@@ -45,46 +45,46 @@ internal partial class Module1
         // With a source length of -1 and no output buffer, the call returns the needed size in
         // chars, counting the terminator. For "abc" it returns 4; a failed call returns 0. Code
         // page 0 is the system ANSI code page.
-        int num = MultiByteToWideChar(0u, 0u, szText, -1, null, 0);
+        int nChars = MultiByteToWideChar(0u, 0u, szText, -1, null, 0);
         // This is one char more than the conversion fills, leaving room for an extra terminator at
-        // index num. For "abc" that is 5 chars, or 10 bytes.
-        int num2 = num + 1;
+        // index nChars. For "abc" that is 5 chars, or 10 bytes.
+        int nBufferChars = nChars + 1;
         int cb;
-        // If num + 1 has wrapped negative, cb becomes -1. As a uint that is the largest possible
+        // If nChars + 1 has wrapped negative, cb becomes -1. As a uint that is the largest possible
         // size, so the request can never come out as a small wrapped byte count.
-        if ((uint)num2 <= 2147483647u)
+        if ((uint)nBufferChars <= int.MaxValue)
         {
-            cb = num2 * 2;
+            cb = nBufferChars * 2;
         }
         else
         {
             cb = -1;
         }
-        char* ptr2 = (char*)@new((uint)cb);
-        if (ptr2 != null)
+        char* pBuffer = (char*)@new((uint)cb);
+        if (pBuffer != null)
         {
             // This is written before the conversion so the scan below always finds a terminator.
             // If the first call returned 0, the buffer is one char with index 0 set to NUL, and
             // the result is an empty string.
-            ptr2[num] = '\0';
-            // The output limit is num chars, so the conversion never touches index num.
-            MultiByteToWideChar(0u, 0u, szText, -1, ptr2, num);
-            char* ptr = ptr2;
+            pBuffer[nChars] = '\0';
+            // The output limit is nChars chars, so the conversion never touches index nChars.
+            MultiByteToWideChar(0u, 0u, szText, -1, pBuffer, nChars);
+            char* pEnd = pBuffer;
             // This counts chars up to the first NUL. The length passed on excludes the terminator,
             // so it is 3 for "abc".
-            if (*ptr2 != 0)
+            if (*pBuffer != 0)
             {
                 do
                 {
-                    ptr++;
+                    pEnd++;
                 }
-                while (*ptr != 0);
+                while (*pEnd != 0);
             }
 
-            result = ToManagedString(ptr2, (int)(ptr - ptr2));
-            // The buffer is freed as soon as ToManagedString returns, so the string kept in result must not
-            // refer to it.
-            delete(ptr2);
+            result = ToManagedString(pBuffer, (int)(pEnd - pBuffer));
+            // The buffer is freed as soon as ToManagedString returns, so the string kept in result
+            // must not refer to it.
+            delete(pBuffer);
         }
 
         return result;
@@ -121,17 +121,17 @@ internal partial class Module1
         // A null pointer is passed on as an empty string rather than being read.
         if (wszText != null)
         {
-            char* ptr2 = wszText;
+            char* pEnd = wszText;
             if (*wszText != 0)
             {
                 do
                 {
-                    ptr2++;
+                    pEnd++;
                 }
-                while (*ptr2 != 0);
+                while (*pEnd != 0);
             }
 
-            text = ToManagedString(wszText, (int)(ptr2 - wszText));
+            text = ToManagedString(wszText, (int)(pEnd - wszText));
         }
     
         ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).SetText(text);
@@ -155,18 +155,17 @@ internal partial class Module1
         // A null pointer leaves the text empty and never reaches ToManagedString.
         if (szText != null)
         {
-            sbyte* ptr = szText;
+            sbyte* pEnd = szText;
             if (*szText != 0)
             {
                 do
                 {
-                    ptr++;
+                    pEnd++;
                 }
-                while (*ptr != 0);
+                while (*pEnd != 0);
             }
 
-            int value = (int)(ptr - szText);
-            text = ToManagedString(szText, value);
+            text = ToManagedString(szText, (int)(pEnd - szText));
         }
 
         ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).SetText(text);
@@ -186,19 +185,18 @@ internal partial class Module1
             return;
         }
 
-        System.Windows.Visibility visibility = System.Windows.Visibility.Visible;
-        System.Windows.Visibility visibility2;
+        System.Windows.Visibility visibility;
         if (bShow)
         {
-            visibility2 = visibility;
+            visibility = System.Windows.Visibility.Visible;
         }
         else
         {
             // Collapsed rather than Hidden, so the replay button gives up its layout space.
-            visibility2 = System.Windows.Visibility.Collapsed;
+            visibility = System.Windows.Visibility.Collapsed;
         }
     
-        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).ShowReplayButton(visibility2);
+        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).ShowReplayButton(visibility);
     }
 
     internal static unsafe void ShowCloseButton(Playback.CPlayTipWndWPF* e, [MarshalAs(UnmanagedType.U1)] bool bShow)
@@ -215,19 +213,18 @@ internal partial class Module1
             return;
         }
 
-        System.Windows.Visibility visibility = System.Windows.Visibility.Visible;
-        System.Windows.Visibility visibility2;
+        System.Windows.Visibility visibility;
         if (bShow)
         {
-            visibility2 = visibility;
+            visibility = System.Windows.Visibility.Visible;
         }
         else
         {
             // Collapsed rather than Hidden, so the close button gives up its layout space.
-            visibility2 = System.Windows.Visibility.Collapsed;
+            visibility = System.Windows.Visibility.Collapsed;
         }
     
-        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).ShowCloseButton(visibility2);
+        ((WPFComponent.Playback.PlayTipWnd)dorderixHwndSource.RootVisual).ShowCloseButton(visibility);
     }
 
     /// <summary>
@@ -294,18 +291,18 @@ internal partial class Module1
         }
     
         WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
-        bool? flag = null;
+        bool? isChecked = null;
         if (nChecked == 1)
         {
-            flag = true;
+            isChecked = true;
         }
         else if (nChecked == 0)
         {
-            flag = false;
+            isChecked = false;
         }
 
         // ID 2 is the play check box of SingleToolbar.
-        singleToolbar.SetCheckBoxValue(2, flag);
+        singleToolbar.SetCheckBoxValue(2, isChecked);
     }
 
     internal static unsafe void SetPlayEnabled(Playback.CSingleToolbarWPF* e, int nEnabled)
@@ -369,39 +366,39 @@ internal partial class Module1
     
         // Each null graphic or tooltip pointer becomes an empty string on its own, and the button
         // is still added.
-        string text = string.Empty;
+        string graphic = string.Empty;
         if (wszGraphic != null)
         {
-            char* ptr2 = wszGraphic;
+            char* pEnd = wszGraphic;
             if (*wszGraphic != 0)
             {
                 do
                 {
-                    ptr2++;
+                    pEnd++;
                 }
-                while (*ptr2 != 0);
+                while (*pEnd != 0);
             }
 
-            text = ToManagedString(wszGraphic, (int)(ptr2 - wszGraphic));
+            graphic = ToManagedString(wszGraphic, (int)(pEnd - wszGraphic));
         }
     
-        string text2 = string.Empty;
+        string tooltip = string.Empty;
         if (wszTooltip != null)
         {
-            char* ptr2 = wszTooltip;
+            char* pEnd = wszTooltip;
             if (*wszTooltip != 0)
             {
                 do
                 {
-                    ptr2++;
+                    pEnd++;
                 }
-                while (*ptr2 != 0);
+                while (*pEnd != 0);
             }
 
-            text2 = ToManagedString(wszTooltip, (int)(ptr2 - wszTooltip));
+            tooltip = ToManagedString(wszTooltip, (int)(pEnd - wszTooltip));
         }
     
-        ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).AddButtonOneGraphic(ID, text, text2);
+        ((WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual).AddButtonOneGraphic(ID, graphic, tooltip);
     }
 
     internal static unsafe void ArrangeButton(Playback.CSingleToolbarWPF* e, double dWidth)
@@ -436,23 +433,23 @@ internal partial class Module1
         }
 
         WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
-        string text = string.Empty;
+        string tooltip = string.Empty;
         if (wszToolTip != null)
         {
-            char* ptr2 = wszToolTip;
+            char* pEnd = wszToolTip;
             if (*wszToolTip != 0)
             {
                 do
                 {
-                    ptr2++;
+                    pEnd++;
                 }
-                while (*ptr2 != 0);
+                while (*pEnd != 0);
             }
 
-            text = ToManagedString(wszToolTip, (int)(ptr2 - wszToolTip));
+            tooltip = ToManagedString(wszToolTip, (int)(pEnd - wszToolTip));
         }
 
-        singleToolbar.AddVolumeCheckBox(ID, text);
+        singleToolbar.AddVolumeCheckBox(ID, tooltip);
     }
 
     /// <summary>
@@ -474,23 +471,23 @@ internal partial class Module1
         }
 
         WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
-        string text = string.Empty;
+        string tooltip = string.Empty;
         if (wszToolTip != null)
         {
-            char* ptr2 = wszToolTip;
+            char* pEnd = wszToolTip;
             if (*wszToolTip != 0)
             {
                 do
                 {
-                    ptr2++;
+                    pEnd++;
                 }
-                while (*ptr2 != 0);
+                while (*pEnd != 0);
             }
 
-            text = ToManagedString(wszToolTip, (int)(ptr2 - wszToolTip));
+            tooltip = ToManagedString(wszToolTip, (int)(pEnd - wszToolTip));
         }
 
-        singleToolbar.AddVolumeCheckBox(ID, text, Maximum, Minimum, Value);
+        singleToolbar.AddVolumeCheckBox(ID, tooltip, Maximum, Minimum, Value);
     }
 
     internal static unsafe void AddCheckBoxTwoGraphic(Playback.CSingleToolbarWPF* e, int ID, char* wszCheckedGraphic, char* wszUncheckedGraphic, char* wszCheckedTooltip, char* wszUncheckedTooltip, int nChecked)
@@ -508,84 +505,84 @@ internal partial class Module1
         }
 
         WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
-        string text = string.Empty;
+        string checkedGraphic = string.Empty;
         // Each of the four strings falls back to empty independently when its pointer is null.
         if (wszCheckedGraphic != null)
         {
-            char* ptr2 = wszCheckedGraphic;
+            char* pEnd = wszCheckedGraphic;
             if (*wszCheckedGraphic != 0)
             {
                 do
                 {
-                    ptr2++;
+                    pEnd++;
                 }
-                while (*ptr2 != 0);
+                while (*pEnd != 0);
             }
 
-            text = ToManagedString(wszCheckedGraphic, (int)(ptr2 - wszCheckedGraphic));
+            checkedGraphic = ToManagedString(wszCheckedGraphic, (int)(pEnd - wszCheckedGraphic));
         }
     
-        string text2 = string.Empty;
+        string uncheckedGraphic = string.Empty;
         if (wszUncheckedGraphic != null)
         {
-            char* ptr2 = wszUncheckedGraphic;
+            char* pEnd = wszUncheckedGraphic;
             if (*wszUncheckedGraphic != 0)
             {
                 do
                 {
-                    ptr2++;
+                    pEnd++;
                 }
-                while (*ptr2 != 0);
+                while (*pEnd != 0);
             }
 
-            text2 = ToManagedString(wszUncheckedGraphic, (int)(ptr2 - wszUncheckedGraphic));
+            uncheckedGraphic = ToManagedString(wszUncheckedGraphic, (int)(pEnd - wszUncheckedGraphic));
         }
     
-        string text3 = string.Empty;
+        string checkedTooltip = string.Empty;
         if (wszCheckedTooltip != null)
         {
-            char* ptr2 = wszCheckedTooltip;
+            char* pEnd = wszCheckedTooltip;
             if (*wszCheckedTooltip != 0)
             {
                 do
                 {
-                    ptr2++;
+                    pEnd++;
                 }
-                while (*ptr2 != 0);
+                while (*pEnd != 0);
             }
 
-            text3 = ToManagedString(wszCheckedTooltip, (int)(ptr2 - wszCheckedTooltip));
+            checkedTooltip = ToManagedString(wszCheckedTooltip, (int)(pEnd - wszCheckedTooltip));
         }
     
-        string text4 = string.Empty;
+        string uncheckedTooltip = string.Empty;
         if (wszUncheckedTooltip != null)
         {
-            char* ptr2 = wszUncheckedTooltip;
+            char* pEnd = wszUncheckedTooltip;
             if (*wszUncheckedTooltip != 0)
             {
                 do
                 {
-                    ptr2++;
+                    pEnd++;
                 }
-                while (*ptr2 != 0);
+                while (*pEnd != 0);
             }
 
-            text4 = ToManagedString(wszUncheckedTooltip, (int)(ptr2 - wszUncheckedTooltip));
+            uncheckedTooltip = ToManagedString(wszUncheckedTooltip, (int)(pEnd - wszUncheckedTooltip));
         }
     
         // nChecked 1 gives true and 0 gives false. Any other value passes null, a third state
         // distinct from both.
-        bool? flag = null;
+        bool? isChecked = null;
         if (nChecked == 1)
         {
-            flag = true;
+            isChecked = true;
         }
         else if (nChecked == 0)
         {
-            flag = false;
+            isChecked = false;
         }
     
-        singleToolbar.AddCheckBoxTwoGraphic(ID, text, text2, text3, text4, flag);
+        singleToolbar.AddCheckBoxTwoGraphic(ID, checkedGraphic, uncheckedGraphic, checkedTooltip, uncheckedTooltip, isChecked);
     }
 
     internal static unsafe void SetCustomData(Playback.CSingleToolbarWPF* e, void* pData)
@@ -665,17 +662,17 @@ internal partial class Module1
     
         WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
         // This uses the same mapping as AddCheckBoxTwoGraphic: 1 is true, 0 is false, and anything else is null.
-        bool? flag = null;
+        bool? isChecked = null;
         if (nChecked == 1)
         {
-            flag = true;
+            isChecked = true;
         }
         else if (nChecked == 0)
         {
-            flag = false;
+            isChecked = false;
         }
     
-        singleToolbar.SetCheckBoxValue(ID, flag);
+        singleToolbar.SetCheckBoxValue(ID, isChecked);
     }
 
     internal static unsafe void SetVolumeCheckBoxValue(Playback.CSingleToolbarWPF* e, int ID, int nChecked)
@@ -694,17 +691,17 @@ internal partial class Module1
     
         WPFComponent.Playback.SingleToolbar singleToolbar = (WPFComponent.Playback.SingleToolbar)cWrapToolbarSource.RootVisual;
         // This uses the same mapping as AddCheckBoxTwoGraphic: 1 is true, 0 is false, and anything else is null.
-        bool? flag = null;
+        bool? isChecked = null;
         if (nChecked == 1)
         {
-            flag = true;
+            isChecked = true;
         }
         else if (nChecked == 0)
         {
-            flag = false;
+            isChecked = false;
         }
     
-        singleToolbar.SetVolumeCheckBoxValue(ID, flag);
+        singleToolbar.SetVolumeCheckBoxValue(ID, isChecked);
     }
 
     /// <summary>
@@ -799,17 +796,17 @@ internal partial class Module1
         string text = string.Empty;
         if (wszText != null)
         {
-            char* ptr2 = wszText;
+            char* pEnd = wszText;
             if (*wszText != 0)
             {
                 do
                 {
-                    ptr2++;
+                    pEnd++;
                 }
-                while (*ptr2 != 0);
+                while (*pEnd != 0);
             }
 
-            text = ToManagedString(wszText, (int)(ptr2 - wszText));
+            text = ToManagedString(wszText, (int)(pEnd - wszText));
         }
     
         ((WPFComponent.Playback.TitleBar)dorderixHwndSource.RootVisual).SetText(text);
@@ -821,29 +818,29 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetText(Playback.CTitleBarWPF* e, sbyte* szText)
     {
-        int num = MultiByteToWideChar(0u, 0u, szText, -1, null, 0);
-        int num2 = num + 1;
+        int nChars = MultiByteToWideChar(0u, 0u, szText, -1, null, 0);
+        int nBufferChars = nChars + 1;
         int cb;
         // A wrapped negative size becomes -1, the largest uint request, rather than a small byte
         // count.
-        if ((uint)num2 <= 2147483647u)
+        if ((uint)nBufferChars <= int.MaxValue)
         {
-            cb = num2 * 2;
+            cb = nBufferChars * 2;
         }
         else
         {
             cb = -1;
         }
     
-        char* ptr3 = (char*)@new((uint)cb);
-        if (ptr3 != null)
+        char* pBuffer = (char*)@new((uint)cb);
+        if (pBuffer != null)
         {
             // This is set before the conversion so SetText always receives a terminated string.
             // When the first call returned 0, the text set is empty.
-            ptr3[num] = '\0';
-            MultiByteToWideChar(0u, 0u, szText, -1, ptr3, num);
-            SetText(e, ptr3);
-            delete(ptr3);
+            pBuffer[nChars] = '\0';
+            MultiByteToWideChar(0u, 0u, szText, -1, pBuffer, nChars);
+            SetText(e, pBuffer);
+            delete(pBuffer);
         }
     }
 
