@@ -66,7 +66,7 @@ namespace WPFComponent
             DependencyProperty.Register("HeaderVisibility", typeof(Visibility), typeof(ListView),
             new PropertyMetadata(Visibility.Visible));
 
-        private GridView _gvDefult = new GridView();
+        private GridView _gvDefault = new GridView();
         private DataTable _dataTable = new DataTable("ListViewDataTable");
 
         //当前选中的TextComboBox
@@ -172,7 +172,7 @@ namespace WPFComponent
         {
             this.InitializeComponent();
             // Columns from AddColumn are added to this GridView, so View must stay this instance.
-            View = _gvDefult;
+            View = _gvDefault;
             //ListViewDataTable的DataView作为ItemsSource
             this.ItemsSource = _dataTable.DefaultView;
             // Row indices taken by the public methods are table indices, and
@@ -396,7 +396,7 @@ namespace WPFComponent
             }
             // The grid column and the table column are appended together, so displayed columns
             // keep the same relative order as their table columns.
-            _gvDefult.Columns.Add(gridViewColumn);
+            _gvDefault.Columns.Add(gridViewColumn);
             _dataTable.Columns.Add(dataColumn);
         }
 

@@ -12,7 +12,7 @@ namespace WPFComponent
         /// would run several times per click.
         /// </summary>
         private bool _IsInitStart = true;
-        private object _toolBaObject = null;
+        private object _toolBarObject = null;
         private ToolBar _toolBar = null;
 
         public ToolBarButton()
@@ -25,13 +25,13 @@ namespace WPFComponent
             // The toolbar is found in Loaded because the tree is not available in the constructor.
             // With no ToolBar ancestor nothing is bound, and the flag stays set so a later Loaded
             // tries again.
-            _toolBaObject = Utility.FindAncestorAsObject<ToolBar>(this);
-            if (_toolBaObject != null)
+            _toolBarObject = Utility.FindAncestorAsObject<ToolBar>(this);
+            if (_toolBarObject != null)
             {
                 if (_IsInitStart)
                 {
                     _IsInitStart = false;
-                    _toolBar = _toolBaObject as ToolBar;
+                    _toolBar = _toolBarObject as ToolBar;
                     //背景图片单向绑定
                     BindingFromParent(Button.NormalPictureProperty, "NormalButtonPicture");
                     BindingFromParent(Button.HighLightPictureProperty, "HighLightButtonPicture");
@@ -58,7 +58,7 @@ namespace WPFComponent
         private void BindingFromParent(DependencyProperty property, string parentPropName)
         {
             Binding bind = new Binding();
-            bind.Source = _toolBaObject;
+            bind.Source = _toolBarObject;
             bind.Path = new PropertyPath(parentPropName);
             bind.Mode = BindingMode.OneWay;
 

@@ -62,24 +62,24 @@ namespace WPFComponent.Model
             string closePath = "FormBorder控件/Button图标/";
             // Order is normal, hover, pressed; dialogs read entries 0 to 2 by position.
             var buttonPicList = new List<string>() { "关闭1.png", "关闭3.png", "关闭4.png" };
-            return GetPicButtonmageList(closePath, skinType, buttonPicList);            
+            return GetPicButtonImageList(closePath, skinType, buttonPicList);            
         }
 
         public static List<ImageSource> GetMainButtonImageList(SkinType skinType)
         {
-            return GetPicButtonmageList(MAIN_CMD_PATH, skinType);
+            return GetPicButtonImageList(MAIN_CMD_PATH, skinType);
         }
         
-        public static List<ImageSource> GetPicButtonmageList(string buttonPrefix, SkinType skinType)
+        public static List<ImageSource> GetPicButtonImageList(string buttonPrefix, SkinType skinType)
         {
             var picNameList = new List<string>(){NORMAL_BUTTON_PIC, HOVER_BUTTON_PIC, PRESSED_BUTTON_PIC};
-            return GetPicButtonmageList(buttonPrefix, skinType, picNameList);
+            return GetPicButtonImageList(buttonPrefix, skinType, picNameList);
         }
 
         /// <summary>
         /// Returns one entry per name, in the same order; an empty name list gives an empty result.
         /// </summary>
-        public static List<ImageSource> GetPicButtonmageList(string buttonPrefix, SkinType skinType, List<string> picNameList)
+        public static List<ImageSource> GetPicButtonImageList(string buttonPrefix, SkinType skinType, List<string> picNameList)
         {
             List<ImageSource> result = new List<ImageSource>();
             buttonPrefix = GetPicPrefix(buttonPrefix, skinType);

@@ -99,7 +99,7 @@ namespace WPFComponent.Playback
 
         public object ButtonContent
         {
-            get { return (object)GetValue(ButtonContentProperty); }
+            get { return GetValue(ButtonContentProperty); }
             set { SetValue(ButtonContentProperty, value); }
         }
 

@@ -66,11 +66,11 @@ namespace WPFComponent.Playback
         /// </summary>
         private static readonly DependencyProperty ReplayButtonVisibilityProperty =
             DependencyProperty.Register("ReplayButtonVisibility", typeof(Visibility), typeof(PlayTipWnd), 
-                    new PropertyMetadata((object) Visibility.Collapsed));
+                    new PropertyMetadata(Visibility.Collapsed));
 
         private static readonly DependencyProperty CloseButtonVisibilityProperty =
             DependencyProperty.Register("CloseButtonVisibility", typeof(Visibility), typeof(PlayTipWnd), 
-                    new PropertyMetadata((object) Visibility.Collapsed));
+                    new PropertyMetadata(Visibility.Collapsed));
 
         #endregion
 
