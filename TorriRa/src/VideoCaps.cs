@@ -1700,14 +1700,11 @@ namespace TorriRa
                 _disPlayInfo.RecPlanList = recList;
                 // Only the first plan's location is used for the search.
                 EnumDef.recLocationType enRecType = (EnumDef.recLocationType)recList[0].Id;
-                new Action(() =>
+                RecPlan = recList;
+                if (null != _VideoRecPlan)
                 {
-                    RecPlan = recList;
-                    if (null != _VideoRecPlan)
-                    {
-                        _VideoRecPlan(RecPlan);
-                    }
-                }).Invoke();
+                    _VideoRecPlan(RecPlan);
+                }
 
                 List<BindClassDef.CommonDef> recSegmentList = new List<BindClassDef.CommonDef>();
                 // A negative result means no search ran or nothing was found. The window then
@@ -1724,11 +1721,8 @@ namespace TorriRa
                         Location = _valueConvertor.RecordLocationConvert(enRecType),
                         RecPlanList = recList
                     };
-                    new Action(() =>
-                    {
-                        PlaybackDisplayInfo = _dis;
-                        RecSegment = new List<BindClassDef.CommonDef>();
-                    }).Invoke();
+                    PlaybackDisplayInfo = _dis;
+                    RecSegment = new List<BindClassDef.CommonDef>();
                     UpdateDisPlayInfo(_dis, pSeledWndHandle, false);
                     return;
                 }
@@ -1832,8 +1826,6 @@ namespace TorriRa
                 _wrPreviewLock.AcquireWriterLock(VideoCaps.MAX_LOCK_TIME);
                 if (_previewInfoDic.ContainsKey(threadParam.pSeledWndHandle))
                 {
-                    Action act = null;
-
                     // Only one window in the group is selected at a time.
                     foreach (var item in _previewInfoDic.Values) item.IsSelected = false;
                     _previewInfoDic[threadParam.pSeledWndHandle].IsSelected = true;
@@ -1853,14 +1845,10 @@ namespace TorriRa
                         }
 
 
-                        if (null == act) act = () =>
-                        {
-                            UpdatePreset(szCameraUuid);
-                            UpdateRecPlan(szCameraUuid);
-                            UpdateTalkInfo(szDeviceUuid);
-                            UpdateDeviceSnapInfo();
-                        };
-                        act();
+                        UpdatePreset(szCameraUuid);
+                        UpdateRecPlan(szCameraUuid);
+                        UpdateTalkInfo(szDeviceUuid);
+                        UpdateDeviceSnapInfo();
                     }
                     else
                     {
@@ -2099,7 +2087,6 @@ namespace TorriRa
                             _wrPlaybackLock.AcquireWriterLock(VideoCaps.MAX_LOCK_TIME);
                             if (_playbackInfoDic.ContainsKey(pSeledWndHandle))
                             {
-                                BindClassDef.DisplayInfo _disPlayInfo = null;
                                 if (_playbackInfoDic[pSeledWndHandle].IsLastAutoPtzStart)
                                 {
                                     btn_PtzControl(_playbackInfoDic[pSeledWndHandle].CameraUuid,
@@ -2112,8 +2099,7 @@ namespace TorriRa
                                 _playbackInfoDic[pSeledWndHandle].IsPlay = false;
                                 _playbackInfoDic[pSeledWndHandle].FrameRate = "";
                                 _playbackInfoDic[pSeledWndHandle].Resolution = "";
-                                _disPlayInfo = _playbackInfoDic[pSeledWndHandle];
-                                PlaybackDisplayInfo = _disPlayInfo;
+                                PlaybackDisplayInfo = _playbackInfoDic[pSeledWndHandle];
                             }
                             _wrPlaybackLock.ReleaseWriterLock();
                         }
